@@ -2,7 +2,7 @@ namespace CyleDor
 {
     using CyleDor.EntityManagers;
     using CyleDor.Properties;
-    using BralaRo.HelpersManager.InvokeHelpers;
+    using ChaojiZhiz.HelpersManager.InvokeHelpers;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

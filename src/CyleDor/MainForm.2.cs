@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CyleDor.EntityManagers;
-using CheckBoxComboBox;
 using CyleDor.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SocketLib;
-using VelmefenZhiz.HelpersManager;
-using VelmefenZhiz;
+using InvokeHelpers = ChaojiZhiz.HelpersManager.InvokeHelpers;
 using SyriMex.BusinessManager;
 namespace CyleDor
 {
@@ -223,7 +221,7 @@ namespace CyleDor
                 {
                     ShowWebAppInfo shoeWeb = new ShowWebAppInfo();
                     ShowWebAppInfo webOK = new ShowWebAppInfo();
-                    if (this.CheckWebIsNo(mywebList, webapp.ZWebId))
+                    if (CheckWebIsNo(mywebList, webapp.ZWebId))
                     {
                         shoeWeb = GetShowapp(showpasslist1, webapp.ZWebId);
                         webOK = GetShowapp(showpasslist1, webapp.BWebId);
@@ -266,7 +264,7 @@ namespace CyleDor
             EntityManager.UpWebApp(app, user);
 
             this.AlertMessage();
-            if (this.CheckWebIsNo(MainForm.mywebList, app.ZWebId))
+            if (CheckWebIsNo(MainForm.mywebList, app.ZWebId))
             {
                 MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(app.BWebId).UserName);
             }
@@ -321,7 +319,7 @@ namespace CyleDor
                 {
                     ShowWebAppInfo shoeWeb = new ShowWebAppInfo();
                     ShowWebAppInfo webOK = new ShowWebAppInfo();
-                    if (this.CheckWebIsNo(mywebList, webapp.ZWebId))
+                    if (CheckWebIsNo(mywebList, webapp.ZWebId))
                     {
                         shoeWeb = GetShowapp(showpasslist2, webapp.ZWebId);
                         webOK = GetShowapp(showpasslist2, webapp.BWebId);
@@ -405,7 +403,7 @@ namespace CyleDor
             {
                 ShowWebAppInfo shoeWeb= new ShowWebAppInfo();
                 ShowWebAppInfo webOK = new ShowWebAppInfo();
-                if (this.CheckWebIsNo(mywebList, webapp.ZWebId))
+                if (CheckWebIsNo(mywebList, webapp.ZWebId))
                 {
                     shoeWeb = GetShowapp(showsucesslist, webapp.ZWebId);
                     webOK = GetShowapp(showsucesslist, webapp.BWebId);

@@ -1,4 +1,4 @@
-using VelmefenZhiz.HelpersManager;
+using InvokeHelpers = ChaojiZhiz.HelpersManager.InvokeHelpers;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using System.Security.Cryptography;
 using System.Collections;
 using CyleDor.EntityManagers;
-using SeverModel;
 using CyleDor.Model;
 
 
@@ -849,7 +848,7 @@ namespace CyleDor
         {
             try
             {
-                string ip = "203.0.113.10";
+                string ip = System.Configuration.ConfigurationManager.AppSettings["SocketIp"];
                 int port = 6000;
                 MainForm.socketclient = new SocketClient(ip, port);
                 MainForm.socketclient.OnMsgReceived += new SocketClient.ReceiveMsgHandler(this.client_RecInfo);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using CyleDor.EntityManagers;
 using PresentationControls;
-using BralaRo.HelpersManager;
+using InvokeHelpers = ChaojiZhiz.HelpersManager.InvokeHelpers;
 
 namespace CyleDor
 {
@@ -212,7 +212,7 @@ namespace CyleDor
             }
             return new Web();
         }
-        public bool CheckWebIsNo(List<Web> weblist, int webid)
+        public static bool CheckWebIsNo(List<Web> weblist, int webid)
         {
             foreach (Web item in weblist)
             {

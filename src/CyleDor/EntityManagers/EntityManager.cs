@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SollaroEntityFramework.DAL;
-using SollaroEntityFramework.EntityManagers;
-using SollaroEntityFramework.IEntity;
-using SollaroEntityFramework.Model;
 using ChaojiZhiz.HelpersManager;
 using CyleDor.Model;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ChaojiZhiz.HelpersManager;
-using SollaroEntityFramework.Model;
 using System.Text.RegularExpressions;
 
 using System.Net;

@@ -5,7 +5,6 @@ using CyleDor.Model;
 using System.Net.Mail;
 using System.Xml.Schema;
 using System.Net.Mime;
-using SollaroEntityFramework.EntityManagers;
 using ChaojiZhiz.HelpersManager;
 
 namespace CyleDor.HelpersManager

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using BralaRo.HelpersManager;
+using ChaojiZhiz.HelpersManager;
 using System.Net;
 using System.Text.RegularExpressions;
-using BralaRo.BaoHanManager;
 using System.IO;
 using System.Security.Cryptography;
 
