@@ -23,10 +23,6 @@ def day(days_ago):
     return (datetime.date.today() - datetime.timedelta(days=days_ago)).isoformat()
 
 
-def domain(host):
-    return host.split(".", 1)[1] if host.count(".") >= 2 else host
-
-
 def bare(q):
     return q[7:] if q.startswith("http://") else q
 
@@ -49,8 +45,7 @@ def search(sites, engine, q, days=None):
         hits = [(h, p) for h, p in allpages if h == host and p["path"].startswith("/" + path)]
     elif q.startswith("domain:") or q.startswith('"'):
         x = q[7:] if q.startswith("domain:") else q.strip('"')
-        hits = [(h, p) for h, p in allpages if x in h + p["path"] or
-                p["path"] == "/" and any(x in l[0] for l in sites[h].get("links", []))]
+        hits = [(h, p) for h, p in allpages if x in h + p["path"] or any(x in l[0] for l in page_links(sites, h, p))]
     elif "." in bare(q).split("/")[0] and not re.search(r"\s", q):
         host, _, path = bare(q).partition("/")
         hits = [(h, p) for h, p in allpages if h == host and p["path"] == "/" + path]
@@ -60,6 +55,10 @@ def search(sites, engine, q, days=None):
         hits = [(h, p) for h in hosts for p in sites[h].get("pages", []) if p["path"] == "/"]
     return [(h, p) for h, p in hits if engine in p.get("engines", ENGINES)
             and (days is None or p["days_ago"] < days)]
+
+
+def page_links(sites, h, p):
+    return sites[h].get("links", []) if p["path"] == "/" else p.get("links", [])
 
 
 def title(sites, h, p):
@@ -214,10 +213,10 @@ def owner(sites, host, path):
     p = next((p for p in s.get("pages", []) if p["path"] == path), None)
     if p is None and path != "/":
         return 404, HTML, b"<html><body>404 Not Found</body></html>"
-    if path != "/":
-        return page(title(sites, host, p), "<a href=\"/\">首页</a><h1>%s</h1><p>%s</p>" % (title(sites, host, p), day(p["days_ago"])))
     links = "\n".join("<a href=\"%s\"%s>%s</a>" % (l[0], " target=\"_blank\"" if l[0].startswith("http://") else "", l[1])
-                      for l in s.get("links", []))
+                      for l in ([] if path == "/" else [["/", "首页"]]) + page_links(sites, host, p or {"path": "/"}))
+    if path != "/":
+        return page(title(sites, host, p), "<h1>%s</h1><p>%s</p>\n%s" % (title(sites, host, p), day(p["days_ago"]), links))
     return 200, HTML, ("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>%s</title>\n"
                        "<meta name=\"keywords\" content=\"%s\" />\n</head><body><h1>%s</h1>\n%s\n</body></html>"
                        % (s.get("title", host), ",".join(s.get("keywords", [])), s.get("title", host), links)).encode("utf-8")

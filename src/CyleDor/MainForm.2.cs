@@ -469,7 +469,7 @@ namespace CyleDor
             try
             {
                 bool isno = WebInfoManager.GetIsNoLink(weburl, weburl1);
-                if (isno)
+                if (!isno)
                 {
                     InvokeHelpers.InvokeHandler handler = delegate()
                     {
@@ -518,8 +518,8 @@ namespace CyleDor
         /// </summary>
         private void BdMyWebList()
         {
-            myNetPage7.RecordCount = EntityManager.GetWebCountByUserId(user.UserName, 0);
-            List<Web> list = EntityManager.GetWebListByUserIdPage(myNetPage7.CurrentPageIndex, myNetPage7.PageSize, user.UserName, 0);
+            myNetPage8.RecordCount = EntityManager.GetWebCountByUserId(user.UserName, 0);
+            List<Web> list = EntityManager.GetWebListByUserIdPage(myNetPage8.CurrentPageIndex, myNetPage8.PageSize, user.UserName, 0);
             dgvMyWebList.Rows.Clear();
             foreach (Web web in list)
             {
@@ -562,8 +562,8 @@ namespace CyleDor
         /// </summary>
         private void BdMyLanmList()
         {
-            myNetPage8.RecordCount = EntityManager.GetWebCountByUserId(user.UserName, 1);
-            List<Web> list = EntityManager.GetWebListByUserIdPage(myNetPage8.CurrentPageIndex, myNetPage8.PageSize, user.UserName, 1);
+            myNetPage9.RecordCount = EntityManager.GetWebCountByUserId(user.UserName, 1);
+            List<Web> list = EntityManager.GetWebListByUserIdPage(myNetPage9.CurrentPageIndex, myNetPage9.PageSize, user.UserName, 1);
             dgvMyLanmList.Rows.Clear();
             foreach (Web web in list)
             {
@@ -580,6 +580,7 @@ namespace CyleDor
                 dgvMyLanmList.Rows[index].Cells[9].Value = "更新";
                 dgvMyLanmList.Rows[index].Cells[10].Value = "修改";
                 dgvMyLanmList.Rows[index].Cells[11].Value = "删除";
+                dgvMyLanmList.Rows[index].Tag = web;
             }
         }
         /// <summary>

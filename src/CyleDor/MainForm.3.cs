@@ -18,7 +18,7 @@ namespace CyleDor
 {
     public partial class MainForm : Form
     {
-        public void GetHsSl(ThreadNumSum threadnum, Web web)
+        public static void GetHsSl(ThreadNumSum threadnum, Web web)
         {
             string str = "0";
             for (int i = 0; i < 3; i++)
@@ -40,7 +40,7 @@ namespace CyleDor
             }
         }
 
-        public void GetBdSl(ThreadNumSum threadnum, Web web)
+        public static void GetBdSl(ThreadNumSum threadnum, Web web)
         {
             string str = "0";
             for (int i = 0; i < 3; i++)
@@ -62,7 +62,7 @@ namespace CyleDor
             }
         }
 
-        public void GetAizBr(ThreadNumSum threadnum, Web web)
+        public static void GetAizBr(ThreadNumSum threadnum, Web web)
         {
             string str = "0";
             for (int i = 0; i < 3; i++)
@@ -84,7 +84,7 @@ namespace CyleDor
             }
         }
 
-        public void GetZzBr(ThreadNumSum threadnum, Web web)
+        public static void GetZzBr(ThreadNumSum threadnum, Web web)
         {
             string str = "0";
             for (int i = 0; i < 3; i++)
@@ -106,7 +106,7 @@ namespace CyleDor
             }
         }
 
-        public void GetGooglePr(ThreadNumSum threadnum, Web web)
+        public static void GetGooglePr(ThreadNumSum threadnum, Web web)
         {
             string str = "0";
             for (int i = 0; i < 3; i++)
@@ -128,7 +128,7 @@ namespace CyleDor
             }
         }
 
-        public void GetExport(ThreadNumSum threadnum, Web web)
+        public static void GetExport(ThreadNumSum threadnum, Web web)
         {
             string str = "0";
             for (int i = 0; i < 3; i++)
@@ -150,7 +150,7 @@ namespace CyleDor
             }
         }
 
-        public void GetIsNoSl(ThreadNumSum threadnum, Web web)
+        public static void GetIsNoSl(ThreadNumSum threadnum, Web web)
         {
             int num = 0;
             for (int i = 0; i < 3; i++)
@@ -168,7 +168,7 @@ namespace CyleDor
             }
         }
 
-        public void GetBackLink(ThreadNumSum threadnum, Web web)
+        public static void GetBackLink(ThreadNumSum threadnum, Web web)
         {
             string str = "0";
             for (int i = 0; i < 3; i++)

@@ -46,6 +46,7 @@ namespace CyleDor
             socketclient.Disconnect();
             IniSocket();
             }
+            catch (ThreadAbortException) { }
             catch
             {
                 socketclient.Disconnect();
