@@ -1649,6 +1649,5 @@ namespace CyleDor
         private ToolStripMenuItem 退出ToolStripMenuItem;
         private NotifyIcon notifyIcon1;
         private ToolTip toolTip1;
-        private Font Font;
     }
 }

@@ -48,7 +48,6 @@ namespace CyleDor
             }
             this.lblName.Text = user.UserName;
             this.ChangeShow(this.pictureBox1);
-            this.bindweblist();
             new Thread(new ThreadStart(this.IniSocket)) { IsBackground = true }.Start();
             new Thread(new ThreadStart(this.AlertMessage)) { IsBackground = true }.Start();
         }
@@ -68,6 +67,9 @@ namespace CyleDor
             this.ChangeShow((c as PictureBox) ?? ((PictureBox) c.Parent));
         }
 
+        /// <summary>
+        /// Shows the page of the chosen picture, marks it and loads its lists.
+        /// </summary>
         public void ChangeShow(PictureBox pic)
         {
             PictureBox[] pics = new PictureBox[] { this.pictureBox1, this.pictureBox2, this.pictureBox3, this.pictureBox4, this.pictureBox5, this.pictureBox6 };
@@ -76,6 +78,15 @@ namespace CyleDor
             {
                 pics[i].BackColor = (pics[i] == pic) ? ColorTranslator.FromHtml("#218DE5") : ColorTranslator.FromHtml("#2B3E50");
                 pages[i].Visible = pics[i] == pic;
+            }
+            switch (Array.IndexOf(pics, pic))
+            {
+                case 0: this.bindweblist(); break;
+                case 1: this.BdWebAppZd(); this.BdWebAppBd(); break;
+                case 2: this.BdPassZd(); this.BdPassBd(); break;
+                case 3: this.BdSunceeApp(); break;
+                case 4: this.BdMyWebList(); this.BdMyLanmList(); break;
+                case 5: this.BdLinkWebList(); break;
             }
         }
     }
