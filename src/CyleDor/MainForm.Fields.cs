@@ -35,6 +35,9 @@ namespace CyleDor
 
         public MainForm()
         {
+            // Dialogs shown on pool threads (ShowChangeForm in CheckIsNoSL) would otherwise leave a
+            // Windows Forms context on those threads, where Mono's web requests then stall.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             this.InitializeComponent();
         }
 
