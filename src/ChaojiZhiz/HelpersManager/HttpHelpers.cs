@@ -44,7 +44,6 @@ namespace ChaojiZhiz.HelpersManager
             {
                 HttpWebRequest request = Create(url, cookie, referer, proxy, userAgent, 30000);
                 request.Method = "POST";
-                request.ServicePoint.Expect100Continue = false;
                 request.ContentType = "application/x-www-form-urlencoded; charset=" + encoding.WebName;
                 byte[] data = encoding.GetBytes(postData);
                 request.ContentLength = data.Length;
