@@ -37,6 +37,7 @@ namespace CyleDor
                     string is_login = UserManager.LoginResult(MainForm.user.UserName, MainForm.user.PassWord, ref cu);
                     if (is_login == "1")
                     {
+                        MainForm.user = cu;
                         Users user = new Users();
                         user.QQ = cu.QQ;
                         user.UserName = cu.UserName;
