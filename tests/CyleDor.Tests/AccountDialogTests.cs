@@ -10,13 +10,6 @@ using Xunit;
 
 namespace CyleDor.Tests
 {
-    // Runs alone, after the parallel tests: it changes carol's password and the shared statics.
-    [CollectionDefinition("Account", DisableParallelization = true)]
-    public class AccountCollection
-    {
-    }
-
-    [Collection("Account")]
     public class AccountDialogTests
     {
         static readonly CjUsers Carol = new CjUsers { UserName = "carol", PassWord = "carol123" };
