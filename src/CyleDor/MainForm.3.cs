@@ -559,7 +559,7 @@ namespace CyleDor
                     MessageBox.Show("异常 添加失败");
                 }
             }
-            if (this.dgvWebList.SelectedRows.Count > 0)
+            if (this.tabc1.SelectedIndex == 0 && this.dgvWebList.SelectedRows.Count > 0)
             {
                 Web web2 = (Web)this.dgvWebList.SelectedRows[0].Tag;
                 Black black2 = new Black();

@@ -627,7 +627,7 @@ namespace CyleDor
             {
                 Web lanmweb = (this.CmbLanmSelectWebType.SelectedItem as Web);
                 myNetPage2.RecordCount = EntityManager.GetWebCount(user.UserName, lanmweb.LanmLink.TypeIdList, "1", "2", "0", "0", "", lanmweb.LanmLink.GooglePr.ToString(), "10", lanmweb.LanmLink.AizBr.ToString(), "10", lanmweb.LanmLink.ZzBr.ToString(), "10", lanmweb.LanmLink.ExportLink.ToString(), "0", lanmweb.LanmLink.BdSlIsNo.ToString());
-                webList = EntityManager.GetWebListPage(myNetPage2.CurrentPageIndex, myNetPage2.PageSize, user.UserName, lanmweb.WebLink.TypeIdList, "1", "2", lanmweb.WebLink.BdSl.ToString(), lanmweb.WebLink.HsSl.ToString(), "", lanmweb.WebLink.GooglePr.ToString(), "10", lanmweb.WebLink.AizBr.ToString(), "10", lanmweb.WebLink.ZzBr.ToString(), "10", lanmweb.LanmLink.ExportLink.ToString(), "0", lanmweb.BdslIsNo.ToString());
+                webList = EntityManager.GetWebListPage(myNetPage2.CurrentPageIndex, myNetPage2.PageSize, user.UserName, lanmweb.LanmLink.TypeIdList, "1", "2", "0", "0", "", lanmweb.LanmLink.GooglePr.ToString(), "10", lanmweb.LanmLink.AizBr.ToString(), "10", lanmweb.LanmLink.ZzBr.ToString(), "10", lanmweb.LanmLink.ExportLink.ToString(), "0", lanmweb.LanmLink.BdSlIsNo.ToString());
             }
             BdUserList(webList);
             this.dgvLanmList.Rows.Clear();

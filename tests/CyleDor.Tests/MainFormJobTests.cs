@@ -140,6 +140,51 @@ namespace CyleDor.Tests
         }
 
         [Fact]
+        public void SectionMatchListsWhatItCountsUnderMySectionsConditions()
+        {
+            string host = "www.m" + Guid.NewGuid().ToString("N").Substring(0, 10) + ".com";
+            Web mine = new Web { Name = host, Url = "http://" + host + "/news/", TrueUrl = host, WebTypeId = 1, WebUrlType = 1, WebLink = new WebLink(),
+                LanmLink = new LanmLink { TypeIdList = "8", AizBr = 9, BdSlIsNo = 2 } };
+            Assert.Equal("0", EntityManager.AddWeb(mine, Alice));
+            Web match = NewSite(Bob, 1, "m");
+            match.WebTypeId = 8;
+            match.AizBr = 9;
+            Assert.True(EntityManager.UpWeb(match, Bob));
+            using (MainForm form = Open(Alice))
+            {
+                ComboBox mySections = Find<ComboBox>(form, "CmbLanmSelectWebType");
+                mySections.SelectedItem = mySections.Items.Cast<Web>().Single(w => w.Url == mine.Url);
+                Call(form, "button3_Click", null, EventArgs.Empty);
+                Web[] rows = Find<DataGridView>(form, "dgvLanmList").Rows.Cast<DataGridViewRow>().Select(r => (Web)r.Tag).ToArray();
+                Assert.Equal(Find<MyNetPage>(form, "myNetPage2").RecordCount, rows.Length);
+                Assert.Contains(rows, w => w.Id == match.Id);
+                Assert.All(rows, w => Assert.True(w.WebTypeId == 8 && w.AizBr >= 9));
+            }
+        }
+
+        [Fact]
+        public void BlacklistFromSectionsTabAddsThatSectionOnly()
+        {
+            string key = "b" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Web section = NewSite(Bob, 1, key);
+            int before = EntityManager.GetBlackCount("alice");
+            using (MainForm form = Open(Alice))
+            {
+                Find<DataGridView>(form, "dgvWebList").Rows[0].Selected = true;
+                Find<TabControl>(form, "tabc1").SelectedIndex = 1;
+                Find<TextBox>(form, "txtLanmKeyword").Text = key;
+                Call(form, "button4_Click", null, EventArgs.Empty);
+                Find<DataGridView>(form, "dgvLanmList").Rows[0].Selected = true;
+                using (Answer(DialogResult.OK))
+                {
+                    Call(form, "添加到黑名单ToolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+            }
+            Assert.Equal(before + 1, EntityManager.GetBlackCount("alice"));
+            Assert.Contains(EntityManager.GetBlackListByPage(1, 1000, "alice"), b => b.BlackWeb.Id == section.Id);
+        }
+
+        [Fact]
         public void WithdrawEndsMyApplicationAndTellsThePartner()
         {
             EndByAlice(true, 0, 2, "dgvWebZAppList", (f, r) => Click(f, r, 6), 1);
