@@ -172,11 +172,16 @@ namespace CyleDor
             this.web.LinkType = Convert.ToInt32(this.cmbLinkType.SelectedValue);
             this.web.Name = this.txtWebName.Text.Trim();
             this.web.TrueUrl = this.txtWebUrl.Text.Trim();
-            if (!this.web.TrueUrl.Contains("http://"))
+            if (!this.web.TrueUrl.Contains("http://") && !this.web.TrueUrl.Contains("https://"))
             {
                 this.web.TrueUrl = "http://" + this.web.TrueUrl;
             }
-            Uri uri = new Uri(this.web.TrueUrl);
+            Uri uri;
+            if (!Uri.TryCreate(this.web.TrueUrl, UriKind.Absolute, out uri))
+            {
+                MessageBox.Show("请输入正确的网址");
+                return;
+            }
             this.web.TrueUrl = uri.Host;
             // A whole site (type 0) uses the bare host as Url. A section keeps the full text as
             // typed, so its path survives.
@@ -199,7 +204,14 @@ namespace CyleDor
             {
                 link2.BdSl = 0L;
             }
-            link2.ExportLink = Convert.ToInt64(this.txtWebExport.Text.Trim());
+            try
+            {
+                link2.ExportLink = Convert.ToInt64(this.txtWebExport.Text.Trim());
+            }
+            catch
+            {
+                link2.ExportLink = 0L;
+            }
             link2.GooglePr = Convert.ToInt32(this.cmbWebGooglePr.SelectedValue);
             try
             {

@@ -301,7 +301,7 @@ namespace CyleDor
                     string url = dgvSucessList.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag.ToString();
                     // A scheme is prepended when missing so Process.Start passes the address to
                     // the browser instead of trying to open it as a local file.
-                    if (url .Contains ("http://") == false)
+                    if (url .Contains ("http://") == false && url.Contains("https://") == false)
                     {
                         url = "http://" + url ;
                     }
@@ -351,7 +351,7 @@ namespace CyleDor
                     // The site address comes from the Web stored in the row's Tag, not from the
                     // displayed cell text.
                     string url = (dgvWebList.Rows[e.RowIndex].Tag as Web).TrueUrl;
-                    if (url.Contains("http://") == false)
+                    if (url.Contains("http://") == false && url.Contains("https://") == false)
                     {
                         url = "http://" + url;
                     }
@@ -403,7 +403,7 @@ namespace CyleDor
                 {
 
                     string url = (dgvLanmList.Rows[e.RowIndex].Tag as Web).TrueUrl;
-                    if (url.Contains("http://") == false)
+                    if (url.Contains("http://") == false && url.Contains("https://") == false)
                     {
                         url = "http://" + url;
                     }

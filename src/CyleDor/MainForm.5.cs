@@ -156,7 +156,7 @@ namespace CyleDor
                 if (e.ColumnIndex == 0)
                 {
                     string url = alink.MyWebUrl;
-                    if (!url.Contains("http://"))
+                    if (!url.Contains("http://") && !url.Contains("https://"))
                     {
                         url = "http://" + url;
                     }
@@ -166,7 +166,7 @@ namespace CyleDor
                 if (e.ColumnIndex == 2)
                 {
                     string url = alink.OtherWebUrl;
-                    if (!url.Contains("http://"))
+                    if (!url.Contains("http://") && !url.Contains("https://"))
                     {
                         url = "http://" + url;
                     }
@@ -413,7 +413,7 @@ namespace CyleDor
             {
                 WebApplication aapp = dgvSucessList.SelectedRows[0].Tag as WebApplication;
                 // Only records with Statu 5 can be removed. Removing sets Statu to 3 and saves it
-                // through UpWebApp.
+                // through UpWebApp; a failed save puts Statu 5 back.
                 if (aapp.Statu == 5)
                 {
                     aapp.Statu = 3;
@@ -423,6 +423,10 @@ namespace CyleDor
                     {
                         new ShowChangeForm() { message = "已成功删除" }.ShowDialog();
                         dgvSucessList.Rows.Remove(dgvSucessList.SelectedRows[0]);
+                    }
+                    else
+                    {
+                        aapp.Statu = 5;
                     }
                 }
                 else

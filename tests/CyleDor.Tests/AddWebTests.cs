@@ -79,6 +79,37 @@ namespace CyleDor.Tests
         }
 
         [Fact]
+        public void AddRefusesABlankAddressAndTakesASecureOneWithAnEmptyExportField()
+        {
+            MainForm.user = new CjUsers { UserName = "carol", PassWord = "carol123" };
+            int before = EntityManager.GetWebCountByUserId("carol", 0);
+            AddWebForm form = new AddWebForm { WebUrlType = 0, BdWebs = delegate { } };
+            try
+            {
+                form.Show();
+                Field<TextBox>(form, "txtWebName").Text = "伊芙摄影";
+                using (MainFormJobTests.Answer(DialogResult.OK))
+                {
+                    Field<Button>(form, "button3").PerformClick();
+                }
+                Assert.Equal(before, EntityManager.GetWebCountByUserId("carol", 0));
+
+                Field<TextBox>(form, "txtWebUrl").Text = "https://www.eve-photo.com/";
+                Field<TextBox>(form, "txtWebExport").Text = "";
+                Field<Button>(form, "button3").PerformClick();
+                Web web = Listed("www.eve-photo.com");
+                Assert.NotNull(web);
+                Assert.Equal("www.eve-photo.com", web.TrueUrl);
+                Assert.Equal(0, web.WebLink.ExportLink);
+            }
+            finally
+            {
+                form.Dispose();
+                Delete(Listed("www.eve-photo.com"));
+            }
+        }
+
+        [Fact]
         public void EditShowsStoredCategoriesCheckedAndSavesTheNewChoice()
         {
             MainForm.user = new CjUsers { UserName = "bob", PassWord = "bob123" };

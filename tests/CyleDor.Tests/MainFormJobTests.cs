@@ -49,7 +49,7 @@ namespace CyleDor.Tests
         }
 
         // Answers every modal box (MessageBox) shown while the returned timer runs.
-        static Timer Answer(DialogResult result)
+        internal static Timer Answer(DialogResult result)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
@@ -210,6 +210,25 @@ namespace CyleDor.Tests
                 Assert.Equal("对方已下链", r.Cells[10].Value);
                 Call(f, "删除记录ToolStripMenuItem_Click", null, EventArgs.Empty);
             }, -1);
+        }
+
+        [Fact]
+        public void MySectionsPageThroughTheirOwnPager()
+        {
+            while (EntityManager.GetWebCountByUserId("alice", 1) <= 10)
+            {
+                NewSite(Alice, 1);
+            }
+            int count = EntityManager.GetWebCountByUserId("alice", 1);
+            using (MainForm form = Open(Alice))
+            {
+                DataGridView grid = Page(form, 5, "dgvMyLanmList");
+                MyNetPage pager = Find<MyNetPage>(form, "myNetPage9");
+                pager.CurrentPageIndex = 2;
+                Call(form, "button11_Click", null, EventArgs.Empty);
+                Assert.Equal(count, pager.RecordCount);
+                Assert.Equal(Math.Min(count - 10, 10), grid.Rows.Count);
+            }
         }
 
         // CheckIsNoSL is called on the UI thread: the click runs it on a pool thread, where its

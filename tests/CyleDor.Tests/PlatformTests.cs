@@ -123,6 +123,17 @@ namespace CyleDor.Tests
         }
 
         [Fact]
+        public void FormCharactersInSiteTextAndSearchKeyArriveAsTyped()
+        {
+            string name = Unique() + " 书&茶+咖啡=100%";
+            Web web = AddSite(alice, name);
+            web.KeyWords = "茶&咖啡";
+            Assert.True(EntityManager.UpWeb(web, alice));
+            Assert.Equal("茶&咖啡", EntityManager.GetWebById(web.Id).KeyWords);
+            Assert.Equal(new[] { name }, Names("bob", name, 1, 10));
+        }
+
+        [Fact]
         public void PartnerListFiltersByTypeKindLinkTypeWeightAndExportLinks()
         {
             string name = Unique();

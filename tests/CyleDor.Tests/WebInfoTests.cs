@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using SyriMex.BusinessManager;
 using Xunit;
 
@@ -67,6 +70,29 @@ namespace CyleDor.Tests
             Assert.Equal("2", WebInfoManager.Get360Rank("www.bob-travel.com", "旅游"));
             Assert.Equal(">100名", WebInfoManager.GetBaiduRank("www.alice-books.com", "旅游"));
             Assert.Equal(">50名", WebInfoManager.Get360Rank("www.alice-books.com", "旅游"));
+        }
+
+        [Fact]
+        public void KeywordRankOnTheSecondPageCountsFrom51()
+        {
+            // 54 sites of higher weight share the keyword for this test, so the target comes 55th.
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/data.json");
+            string seed = File.ReadAllText(path);
+            JObject data = JObject.Parse(seed);
+            for (int i = 0; i <= 54; i++)
+            {
+                JObject page = new JObject { ["path"] = "/", ["days_ago"] = 1 };
+                data["sites"]["www.rank" + i + ".com"] = new JObject { ["aizhan_br"] = i == 0 ? 1 : 9, ["keywords"] = new JArray("排名测试"), ["pages"] = new JArray(page) };
+            }
+            try
+            {
+                File.WriteAllText(path, data.ToString());
+                Assert.Equal("55", WebInfoManager.GetBaiduRank("www.rank0.com", "排名测试"));
+            }
+            finally
+            {
+                File.WriteAllText(path, seed);
+            }
         }
 
         [Fact]

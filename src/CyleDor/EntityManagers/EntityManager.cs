@@ -6,12 +6,21 @@ using CyleDor.Model;
 
 using System.Net;
 using System.Net.Mail;
+using System.Text;
+using System.Web;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
 namespace CyleDor.EntityManagers
 {
     public class EntityManager
     {
+        /// <summary>
+        /// 表单参数值按 GBK 编码，与 SendDataByPostGBK 提交的正文一致
+        /// </summary>
+        private static string UrlEncodeGBK(string value)
+        {
+            return HttpUtility.UrlEncode(value, Encoding.GetEncoding("GBK"));
+        }
 
         /// <summary>
         /// 添加网站
@@ -22,7 +31,7 @@ namespace CyleDor.EntityManagers
         {
             try
             {
-                string postData = "paras=" + JsonConvert.SerializeObject(web) + "&username=" + user.UserName + "&pwd=" + user.PassWord;
+                string postData = "paras=" + HttpUtility.UrlEncode(JsonConvert.SerializeObject(web)) + "&username=" + HttpUtility.UrlEncode(user.UserName) + "&pwd=" + HttpUtility.UrlEncode(user.PassWord);
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/AddWeb";
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostUTF8(url, postData, CC, "", null, "");
@@ -88,7 +97,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebPage";
-                string para = "page=" + page + "&pagecount=" + pagecount + "&username=" + username + "&webtypeid=" + webtypeid + "&weburltype=" + weburltype + "&linktype=" + linktype + "&bdsl=" + bdsl + "&hssl=" + hssl + "&key=" + key +
+                string para = "page=" + page + "&pagecount=" + pagecount + "&username=" + UrlEncodeGBK(username) + "&webtypeid=" + webtypeid + "&weburltype=" + weburltype + "&linktype=" + linktype + "&bdsl=" + bdsl + "&hssl=" + hssl + "&key=" + UrlEncodeGBK(key) +
                     "&mingooglepr=" + mingooglepr + "&maxgooglepr=" + maxgooglepr +
                     "&minazbr=" + minazbr + "&maxazbr=" + maxazbr +
                     "&minzzbr=" + minzzbr + "&maxzzbr=" + maxzzbr +
@@ -118,7 +127,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetUsersByIds";
-                string para = "ids=" + usernames;
+                string para = "ids=" + UrlEncodeGBK(usernames);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
@@ -166,7 +175,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebsByUserId";
-                string para = "username=" + username;
+                string para = "username=" + UrlEncodeGBK(username);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
@@ -196,7 +205,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/AddWebApplication";
-                string para = "zwebid=" + webapp.ZWebId + "&bwebid=" + webapp.BWebId + "&zkeyword=" + webapp.Zkeyword+"&username="+user.UserName+"&pwd="+user.PassWord;
+                string para = "zwebid=" + webapp.ZWebId + "&bwebid=" + webapp.BWebId + "&zkeyword=" + UrlEncodeGBK(webapp.Zkeyword)+"&username="+UrlEncodeGBK(user.UserName)+"&pwd="+UrlEncodeGBK(user.PassWord);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 return strResult;
@@ -222,7 +231,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebCount";
-                string para = "username=" + username + "&webtypeid=" + webtypeid + "&weburltype=" + weburltype + "&linktype=" + linktype + "&bdsl=" + bdsl + "&hssl=" + hssl + "&key=" + key +
+                string para = "username=" + UrlEncodeGBK(username) + "&webtypeid=" + webtypeid + "&weburltype=" + weburltype + "&linktype=" + linktype + "&bdsl=" + bdsl + "&hssl=" + hssl + "&key=" + UrlEncodeGBK(key) +
                     "&mingooglepr=" + mingooglepr + "&maxgooglepr=" + maxgooglepr +
                     "&minazbr=" + minazbr + "&maxazbr=" + maxazbr +
                     "&minzzbr=" + minzzbr + "&maxzzbr=" + maxzzbr +
@@ -255,7 +264,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebApplicationByPage";
-                string para = "username=" + username + "&statu=" + statu + "&page=" + page + "&pagecount=" + pagecount+"&zbd="+zbd+"&webid="+webid;
+                string para = "username=" + UrlEncodeGBK(username) + "&statu=" + statu + "&page=" + page + "&pagecount=" + pagecount+"&zbd="+zbd+"&webid="+webid;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
@@ -281,7 +290,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebApplicationCount";
-                string para = "username=" + username + "&statu=" + statu + "&zbd=" + zbd + "&webid=" + webid; ;
+                string para = "username=" + UrlEncodeGBK(username) + "&statu=" + statu + "&zbd=" + zbd + "&webid=" + webid; ;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 int count1 = Convert.ToInt32(strResult);
@@ -359,7 +368,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/UpWebApp";
-                string para = "paras=" + JsonConvert.SerializeObject(webapp) + "&username=" + user.UserName + "&pwd=" + user.PassWord;
+                string para = "paras=" + UrlEncodeGBK(JsonConvert.SerializeObject(webapp)) + "&username=" + UrlEncodeGBK(user.UserName) + "&pwd=" + UrlEncodeGBK(user.PassWord);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult == "0")
@@ -388,7 +397,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebListByUserIdPage";
-                string para = "page=" + page + "&pagecount=" + pagecount + "&username=" + username + "&urltype=" + urltype ;
+                string para = "page=" + page + "&pagecount=" + pagecount + "&username=" + UrlEncodeGBK(username) + "&urltype=" + urltype ;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
@@ -415,7 +424,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebCountByUserIdPage";
-                string para = "username=" + username + "&urltype=" + urltype;
+                string para = "username=" + UrlEncodeGBK(username) + "&urltype=" + urltype;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 return Convert.ToInt32(strResult);
@@ -439,7 +448,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/UpWeb";
-                string para = "paras=" + JsonConvert.SerializeObject(web) + "&username=" + user.UserName + "&pwd=" + user.PassWord;
+                string para = "paras=" + UrlEncodeGBK(JsonConvert.SerializeObject(web)) + "&username=" + UrlEncodeGBK(user.UserName) + "&pwd=" + UrlEncodeGBK(user.PassWord);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult == "1")
@@ -465,7 +474,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/AddBlack";
-                string para = "paras=" + JsonConvert.SerializeObject(black) + "&username=" + user.UserName + "&pwd=" + user.PassWord;
+                string para = "paras=" + UrlEncodeGBK(JsonConvert.SerializeObject(black)) + "&username=" + UrlEncodeGBK(user.UserName) + "&pwd=" + UrlEncodeGBK(user.PassWord);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult == "1")
@@ -493,7 +502,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetBlackListByPage";
-                string para = "page=" + page + "&pagecount=" + pagecount + "&username=" + username;
+                string para = "page=" + page + "&pagecount=" + pagecount + "&username=" + UrlEncodeGBK(username);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化
@@ -519,7 +528,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/DeleteBack";
-                string para = "id=" + id + "&username=" + user.UserName + "&pwd=" + user.PassWord;
+                string para = "id=" + id + "&username=" + UrlEncodeGBK(user.UserName) + "&pwd=" + UrlEncodeGBK(user.PassWord);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult == "1")
@@ -545,7 +554,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetBlackCount";
-                string para = "username=" + username;
+                string para = "username=" + UrlEncodeGBK(username);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 return Convert.ToInt32(strResult);
@@ -597,7 +606,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebMessageList";
-                string para = "username=" + username + "&statu=" + statu;
+                string para = "username=" + UrlEncodeGBK(username) + "&statu=" + statu;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
@@ -650,7 +659,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/UpWebMessage";
-                string para = "username=" + username + "&id=" + id ;
+                string para = "username=" + UrlEncodeGBK(username) + "&id=" + id ;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult == "true")
@@ -775,7 +784,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/AddDownLink";
-                string para = "paras=" + JsonConvert.SerializeObject(downlink);
+                string para = "paras=" + UrlEncodeGBK(JsonConvert.SerializeObject(downlink));
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult == "true")
@@ -830,7 +839,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/IsNoHaveAnd";
-                string para = "paras=" + JsonConvert.SerializeObject(user) + "&pwd=" + pwd;
+                string para = "paras=" + UrlEncodeGBK(JsonConvert.SerializeObject(user)) + "&pwd=" + UrlEncodeGBK(pwd);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult == "true")
@@ -858,7 +867,7 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/UpUserInfo";
-                string para = "username=" + username + "&pwd=" + pwd + "&qq=" + qq;
+                string para = "username=" + UrlEncodeGBK(username) + "&pwd=" + UrlEncodeGBK(pwd) + "&qq=" + UrlEncodeGBK(qq);
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 if (strResult =="true")

@@ -385,11 +385,7 @@ namespace SyriMex.BusinessManager
         /// <returns></returns>
         public static string GetBackLinkSum(string wangzhi)
         {
-            if (wangzhi.Contains("http://"))
-            {
-                return "0";
-            }
-            else
+            if (!wangzhi.Contains("http://") && !wangzhi.Contains("https://"))
             {
                 wangzhi = "http://" + wangzhi;
             }
@@ -563,12 +559,12 @@ namespace SyriMex.BusinessManager
                 shoulu = GetManStrResult(respResult, ">", "百度为您找到相关结果");
                 try
                 {
-                    // On a failed cut, the whole piece containing the marker is returned rather
-                    // than a number.
+                    // On a failed cut, "0" is returned, as the month and week counts do.
                     shoulu = shoulu.Substring(shoulu.IndexOf("约") + 1, shoulu.IndexOf("个") - shoulu.IndexOf("约") - 1);
                 }
                 catch
                 {
+                    shoulu = "0";
                 }
                 return shoulu;
             }
@@ -778,7 +774,7 @@ namespace SyriMex.BusinessManager
                         string url = mCollection[i].Groups["url"].ToString();
                         if (url.Contains(wangzhi))
                         {
-                            rank = i + 1;
+                            rank = i + 51;
                             isnolink = true;
                             paimin = rank + "";
                             break;
@@ -859,7 +855,7 @@ namespace SyriMex.BusinessManager
         {
             try
             {
-                if (!weburl.Contains("http://"))
+                if (!weburl.Contains("http://") && !weburl.Contains("https://"))
                 {
                     weburl = "http://" + weburl;
                 }
@@ -996,8 +992,8 @@ namespace SyriMex.BusinessManager
                 string para = "kw=" + key;
                 string paraUrlCoded = System.Uri.EscapeUriString(para);
                 string path = paraUrlCoded + "&=%E6%9F%A5+%E8%AF%A2&=1";
-                // The keyword is placed directly in the path.
-                string respResult = HttpHelpers.SendDataByGetUtf8("http://ci.aizhan.com/" + key + "/", new CookieContainer(), "", null, "",10000, true);
+                // The keyword is placed in the path as UTF-8 percent escapes.
+                string respResult = HttpHelpers.SendDataByGetUtf8("http://ci.aizhan.com/" + UrlEncode(key) + "/", new CookieContainer(), "", null, "",10000, true);
 
                 Regex regex_url = new Regex(@"<td class=""blue t_l""><a href=""(?<url>.+?)"" target=""_blank"" rel=""nofollow"">(?<keytrue>.*?)</a></td>");
                 MatchCollection mCollection = regex_url.Matches(respResult);
@@ -1073,7 +1069,7 @@ namespace SyriMex.BusinessManager
                     string hosturl = mCollection[0].Groups["url"].Value.Trim();
                     if (hosturl.Contains(" "))
                     {
-                        hosturl.Substring(hosturl.IndexOf(" "), hosturl.Length - hosturl.IndexOf(" "));
+                        hosturl = hosturl.Substring(hosturl.IndexOf(" "), hosturl.Length - hosturl.IndexOf(" ")).Trim();
                     }
                     // Leftover markup in the capture means the pattern overran into other HTML, so
                     // nothing is returned.
@@ -1240,7 +1236,7 @@ namespace SyriMex.BusinessManager
         {
             try
             {
-                if (!wangzhi.Contains("http://"))
+                if (!wangzhi.Contains("http://") && !wangzhi.Contains("https://"))
                 {
                     wangzhi = "http://" + wangzhi;
                 }
