@@ -270,7 +270,7 @@ namespace CyleDor
             this.pictureBox7.Name = "pictureBox7";
             this.pictureBox7.Size = new Size(16, 16);
             this.pictureBox7.TabStop = false;
-            this.pictureBox7.Click += new EventHandler(this.pictureBox7_Click_1);
+            this.pictureBox7.Click += new EventHandler(this.pictureBox7_Click);
             this.label21.AutoSize = true;
             this.label21.Cursor = Cursors.Hand;
             this.label21.ForeColor = Color.White;
@@ -293,8 +293,8 @@ namespace CyleDor
             this.picmainclose.Size = new Size(28, 24);
             this.picmainclose.TabStop = false;
             this.toolTip1.SetToolTip(this.picmainclose, "退出");
-            this.picmainclose.Click += new EventHandler(this.pictureBox7_Click);
-            this.picmainclose.MouseEnter += new EventHandler(this.pictureBox7_MouseEnter);
+            this.picmainclose.Click += new EventHandler(this.picmainclose_Click);
+            this.picmainclose.MouseEnter += new EventHandler(this.picmainclose_MouseEnter);
             this.picmainclose.MouseLeave += new EventHandler(this.picmainclose_MouseLeave);
             // 左侧导航
             this.panLeft.BackColor = ColorTranslator.FromHtml("#2B3E50");
@@ -581,7 +581,7 @@ namespace CyleDor
             this.myNetPage1.Name = "myNetPage1";
             this.myNetPage1.TabIndex = 2;
             this.myNetPage1.Bind += new EventHandler(this.myNetPage1_Bind);
-            this.myNetPage1.Load += new EventHandler(this.myNetPage1_Load_1);
+            this.myNetPage1.Load += new EventHandler(this.myNetPage1_Load);
             this.tabPage2.Controls.Add(this.dgvLanmList);
             this.tabPage2.Controls.Add(this.myNetPage2);
             this.tabPage2.Controls.Add(this.panel2);
@@ -741,7 +741,7 @@ namespace CyleDor
             this.myNetPage2.Name = "myNetPage2";
             this.myNetPage2.TabIndex = 2;
             this.myNetPage2.Bind += new EventHandler(this.myNetPage2_Bind);
-            this.dgvLanmList.MouseLeave += new EventHandler(this.lvLanmList_MouseLeave);
+            this.dgvLanmList.MouseLeave += new EventHandler(this.dgvLanmList_MouseLeave);
             // tabc2 交换申请
             this.tabc2.Controls.Add(this.tabPage3);
             this.tabc2.Controls.Add(this.tabPage4);
@@ -962,7 +962,7 @@ namespace CyleDor
             this.dgvPassZList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvPassZList.TabIndex = 1;
             this.dgvPassZList.CellContentClick += new DataGridViewCellEventHandler(this.dgvPassZList_CellContentClick);
-            this.dgvPassZList.SelectionChanged += new EventHandler(this.dataGridView1_SelectionChanged);
+            this.dgvPassZList.SelectionChanged += new EventHandler(this.dgvPassZList_SelectionChanged);
             this.myNetPage6.Dock = DockStyle.Bottom;
             this.myNetPage6.Name = "myNetPage6";
             this.myNetPage6.TabIndex = 2;
@@ -1037,7 +1037,7 @@ namespace CyleDor
             this.myNetPage5.Name = "myNetPage5";
             this.myNetPage5.TabIndex = 2;
             this.myNetPage5.Bind += new EventHandler(this.myNetPage5_Bind);
-            this.dgvPassZList.MouseDown += new MouseEventHandler(this.lvPassZList_MouseDown);
+            this.dgvPassZList.MouseDown += new MouseEventHandler(this.dgvPassZList_MouseDown);
             // 交换成功
             this.panSucess.Controls.Add(this.dgvSucessList);
             this.panSucess.Controls.Add(this.myNetPage7);
@@ -1417,7 +1417,7 @@ namespace CyleDor
             base.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "超级友链宝";
             base.FormClosing += new FormClosingEventHandler(this.MainForm_FormClosing);
-            base.FormClosed += new FormClosedEventHandler(this.Main_FormClosed);
+            base.FormClosed += new FormClosedEventHandler(this.MainForm_FormClosed);
             base.Load += new EventHandler(this.MainForm_Load);
             ((ISupportInitialize) this.pictureBox1).EndInit();
             ((ISupportInitialize) this.pictureBox2).EndInit();

@@ -109,7 +109,7 @@ namespace CyleDor
 
 
 
-        private void Main_FormClosed(object sender, FormClosedEventArgs e)
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Saving runs before Exit so local data is written before the message loop is shut
             // down.
@@ -564,7 +564,7 @@ namespace CyleDor
         #endregion
 
         #region 柱链申请通过
-        private void dataGridView1_SelectionChanged(object sender, EventArgs e)
+        private void dgvPassZList_SelectionChanged(object sender, EventArgs e)
         {
             if (dgvPassZList.SelectedRows.Count > 0)
             {

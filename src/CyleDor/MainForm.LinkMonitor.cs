@@ -395,7 +395,7 @@ namespace CyleDor
         }
         #endregion
 
-        private void pictureBox7_Click(object sender, EventArgs e)
+        private void picmainclose_Click(object sender, EventArgs e)
         {
             DialogResult res = MessageBox.Show("确定退出超级友链宝？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
             if (res == DialogResult.OK)
@@ -444,7 +444,7 @@ namespace CyleDor
             WebMessageForm form = new WebMessageForm();
             form.Show();
         }
-        private void pictureBox7_MouseEnter(object sender, EventArgs e)
+        private void picmainclose_MouseEnter(object sender, EventArgs e)
         {
             picmainclose.Image = Properties.Resources.mainc1;
         }
@@ -465,7 +465,7 @@ namespace CyleDor
             picmainmin.Image = Properties.Resources.mainm;
         }
 
-        private void pictureBox7_Click_1(object sender, EventArgs e)
+        private void pictureBox7_Click(object sender, EventArgs e)
         {
             WebMessageForm form = new WebMessageForm();
             form.Show();

@@ -719,7 +719,7 @@ namespace CyleDor
             this.BdPassBd();
         }
 
-        private void lvPassZList_MouseDown(object sender, MouseEventArgs e)
+        private void dgvPassZList_MouseDown(object sender, MouseEventArgs e)
         {
         }
 

@@ -526,7 +526,7 @@ namespace CyleDor
             bindweblist();
         }
 
-        private void myNetPage1_Load_1(object sender, EventArgs e)
+        private void myNetPage1_Load(object sender, EventArgs e)
         {
 
         }
@@ -666,7 +666,7 @@ namespace CyleDor
 
 
         #region 页面悬浮显示Title
-        private void lvLanmList_MouseLeave(object sender, EventArgs e)
+        private void dgvLanmList_MouseLeave(object sender, EventArgs e)
         {
             this.Cursor = Cursors.Default;
             toolTip1.Active = false;
