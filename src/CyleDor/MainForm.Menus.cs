@@ -9,7 +9,6 @@ using SyriMex.BusinessManager;
 using System.Net.Mail;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
-using System.Collections;
 using CyleDor.EntityManagers;
 using CyleDor.Model;
 
@@ -197,16 +196,16 @@ namespace CyleDor
             {
                 if (this.dgvPassZList.SelectedRows.Count > 0)
                 {
-                    WebApplication tag = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
-                    if (!MainForm.CheckWebIsNo(MainForm.mywebList, tag.ZWebId))
+                    WebApplication webApplication = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
+                    if (!MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, tag.ZWebId);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.ZWebId);
                         Process.Start(showapp.web.Url);
                     }
                     else
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp2 = GetShowapp(this.showpasslist1, tag.BWebId);
-                        Process.Start(showapp2.web.Url);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.BWebId);
+                        Process.Start(showapp.web.Url);
                     }
                 }
             }
@@ -215,13 +214,13 @@ namespace CyleDor
                 WebApplication webApplication = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
                 if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp3 = GetShowapp(this.showpasslist2, webApplication.BWebId);
-                    Process.Start(showapp3.web.Url);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.BWebId);
+                    Process.Start(showapp.web.Url);
                 }
                 else
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp4 = GetShowapp(this.showpasslist2, webApplication.ZWebId);
-                    Process.Start(showapp4.web.Url);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.ZWebId);
+                    Process.Start(showapp.web.Url);
                 }
             }
         }
@@ -232,16 +231,16 @@ namespace CyleDor
             {
                 if (this.dgvPassZList.SelectedRows.Count > 0)
                 {
-                    WebApplication tag = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
-                    if (MainForm.CheckWebIsNo(MainForm.mywebList, tag.ZWebId))
+                    WebApplication webApplication = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
+                    if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, tag.BWebId);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.BWebId);
                         Process.Start("http://seo.chinaz.com/?q=" + showapp.web.TrueUrl);
                     }
                     else
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp2 = GetShowapp(this.showpasslist1, tag.ZWebId);
-                        Process.Start("http://seo.chinaz.com/?q=" + showapp2.web.TrueUrl);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.ZWebId);
+                        Process.Start("http://seo.chinaz.com/?q=" + showapp.web.TrueUrl);
                     }
                 }
             }
@@ -250,13 +249,13 @@ namespace CyleDor
                 WebApplication webApplication = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
                 if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp3 = GetShowapp(this.showpasslist2, webApplication.BWebId);
-                    Process.Start("http://seo.chinaz.com/?q=" + showapp3.web.TrueUrl);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.BWebId);
+                    Process.Start("http://seo.chinaz.com/?q=" + showapp.web.TrueUrl);
                 }
                 else
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp4 = GetShowapp(this.showpasslist2, webApplication.ZWebId);
-                    Process.Start("http://seo.chinaz.com/?q=" + showapp4.web.TrueUrl);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.ZWebId);
+                    Process.Start("http://seo.chinaz.com/?q=" + showapp.web.TrueUrl);
                 }
             }
         }
@@ -273,8 +272,8 @@ namespace CyleDor
             }
             else if (this.dgvMyLanmList.SelectedRows.Count > 0)
             {
-                string trueUrl2 = ((Web)this.dgvMyLanmList.SelectedRows[0].Tag).TrueUrl;
-                Process.Start("http://www.aizhan.com/cha/" + trueUrl2 + "/");
+                string trueUrl = ((Web)this.dgvMyLanmList.SelectedRows[0].Tag).TrueUrl;
+                Process.Start("http://www.aizhan.com/cha/" + trueUrl + "/");
             }
         }
 
@@ -290,8 +289,8 @@ namespace CyleDor
             }
             else if (this.dgvMyLanmList.SelectedRows.Count > 0)
             {
-                string trueUrl2 = ((Web)this.dgvMyLanmList.SelectedRows[0].Tag).TrueUrl;
-                Process.Start("http://seo.chinaz.com/?q=" + trueUrl2);
+                string trueUrl = ((Web)this.dgvMyLanmList.SelectedRows[0].Tag).TrueUrl;
+                Process.Start("http://seo.chinaz.com/?q=" + trueUrl);
             }
         }
 
@@ -299,7 +298,7 @@ namespace CyleDor
         {
             if (this.tabc4.SelectedIndex != 1)
             {
-                foreach (DataGridViewRow dataGridViewRow in (IEnumerable)this.dgvMyWebList.Rows)
+                foreach (DataGridViewRow dataGridViewRow in this.dgvMyWebList.Rows)
                 {
                     if (dataGridViewRow.Cells[11].Value.ToString() != "更新中...")
                     {
@@ -307,22 +306,22 @@ namespace CyleDor
                         if ((DateTime.Now - Convert.ToDateTime(web.UpTime)).TotalHours >= 6.0)
                         {
                             InvokeHelpers.WebUpHandler webUpHandler = UpWebBrData;
-                            webUpHandler.BeginInvoke(dataGridViewRow, dataGridViewRow.Tag as Web, null, null);
+                            webUpHandler.BeginInvoke(dataGridViewRow, web, null, null);
                         }
                     }
                 }
             }
             else
             {
-                foreach (DataGridViewRow dataGridViewRow2 in (IEnumerable)this.dgvMyLanmList.Rows)
+                foreach (DataGridViewRow dataGridViewRow in this.dgvMyLanmList.Rows)
                 {
-                    if (dataGridViewRow2.Cells[9].Value.ToString() != "更新中...")
+                    if (dataGridViewRow.Cells[9].Value.ToString() != "更新中...")
                     {
-                        Web web2 = (Web)dataGridViewRow2.Tag;
-                        if ((DateTime.Now - Convert.ToDateTime(web2.UpTime)).TotalHours >= 6.0)
+                        Web web = (Web)dataGridViewRow.Tag;
+                        if ((DateTime.Now - Convert.ToDateTime(web.UpTime)).TotalHours >= 6.0)
                         {
-                            InvokeHelpers.WebUpHandler webUpHandler2 = UpLanmBrData;
-                            webUpHandler2.BeginInvoke(dataGridViewRow2, dataGridViewRow2.Tag as Web, null, null);
+                            InvokeHelpers.WebUpHandler webUpHandler = UpLanmBrData;
+                            webUpHandler.BeginInvoke(dataGridViewRow, web, null, null);
                         }
                     }
                 }
@@ -348,14 +347,14 @@ namespace CyleDor
             }
             else if (this.dgvPassBList.SelectedRows.Count > 0)
             {
-                WebApplication webApplication2 = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
-                if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication2.ZWebId))
+                WebApplication webApplication = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
+                if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                 {
-                    Clipboard.SetText(webApplication2.Bkeyword);
+                    Clipboard.SetText(webApplication.Bkeyword);
                 }
                 else
                 {
-                    Clipboard.SetText(webApplication2.Zkeyword);
+                    Clipboard.SetText(webApplication.Zkeyword);
                 }
             }
         }
@@ -366,18 +365,16 @@ namespace CyleDor
             {
                 if (this.dgvPassZList.SelectedRows.Count > 0)
                 {
-                    WebApplication tag = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
-                    if (MainForm.CheckWebIsNo(MainForm.mywebList, tag.ZWebId))
+                    WebApplication webApplication = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
+                    if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, tag.BWebId);
-                        string trueUrl2 = showapp.web.TrueUrl;
-                        Clipboard.SetText(trueUrl2);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.BWebId);
+                        Clipboard.SetText(showapp.web.TrueUrl);
                     }
                     else
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp2 = GetShowapp(this.showpasslist1, tag.ZWebId);
-                        string trueUrl3 = showapp2.web.TrueUrl;
-                        Clipboard.SetText(trueUrl3);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.ZWebId);
+                        Clipboard.SetText(showapp.web.TrueUrl);
                     }
                 }
             }
@@ -386,15 +383,13 @@ namespace CyleDor
                 WebApplication webApplication = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
                 if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp3 = GetShowapp(this.showpasslist2, webApplication.BWebId);
-                    string trueUrl4 = showapp3.web.TrueUrl;
-                    Clipboard.SetText(trueUrl4);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.BWebId);
+                    Clipboard.SetText(showapp.web.TrueUrl);
                 }
                 else
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp4 = GetShowapp(this.showpasslist2, webApplication.ZWebId);
-                    string trueUrl5 = showapp4.web.TrueUrl;
-                    Clipboard.SetText(trueUrl5);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.ZWebId);
+                    Clipboard.SetText(showapp.web.TrueUrl);
                 }
             }
         }
@@ -405,18 +400,16 @@ namespace CyleDor
             {
                 if (this.dgvPassZList.SelectedRows.Count > 0)
                 {
-                    WebApplication tag = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
-                    if (MainForm.CheckWebIsNo(MainForm.mywebList, tag.ZWebId))
+                    WebApplication webApplication = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
+                    if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, tag.BWebId);
-                        string userQQ = showapp.UserQQ;
-                        Clipboard.SetText(userQQ);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.BWebId);
+                        Clipboard.SetText(showapp.UserQQ);
                     }
                     else
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp2 = GetShowapp(this.showpasslist1, tag.ZWebId);
-                        string userQQ2 = showapp2.UserQQ;
-                        Clipboard.SetText(userQQ2);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.ZWebId);
+                        Clipboard.SetText(showapp.UserQQ);
                     }
                 }
             }
@@ -425,15 +418,13 @@ namespace CyleDor
                 WebApplication webApplication = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
                 if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp3 = GetShowapp(this.showpasslist2, webApplication.BWebId);
-                    string userQQ3 = showapp3.UserQQ;
-                    Clipboard.SetText(userQQ3);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.BWebId);
+                    Clipboard.SetText(showapp.UserQQ);
                 }
                 else
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp4 = GetShowapp(this.showpasslist2, webApplication.ZWebId);
-                    string userQQ4 = showapp4.UserQQ;
-                    Clipboard.SetText(userQQ4);
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.ZWebId);
+                    Clipboard.SetText(showapp.UserQQ);
                 }
             }
         }
@@ -444,16 +435,16 @@ namespace CyleDor
             {
                 if (this.dgvPassZList.SelectedRows.Count > 0)
                 {
-                    WebApplication tag = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
-                    if (MainForm.CheckWebIsNo(MainForm.mywebList, tag.ZWebId))
+                    WebApplication webApplication = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
+                    if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, tag.BWebId);
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.BWebId);
                         Process.Start("http://www.aizhan.com/cha/" + showapp.web.Url + "/");
                     }
                     else
                     {
-                        CyleDor.Model.ShowWebAppInfo showapp2 = GetShowapp(this.showpasslist1, tag.ZWebId);
-                        Process.Start("http://www.aizhan.com/cha/" + showapp2.web.Url + "/");
+                        CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist1, webApplication.ZWebId);
+                        Process.Start("http://www.aizhan.com/cha/" + showapp.web.Url + "/");
                     }
                 }
             }
@@ -462,13 +453,13 @@ namespace CyleDor
                 WebApplication webApplication = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
                 if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp3 = GetShowapp(this.showpasslist2, webApplication.BWebId);
-                    Process.Start("http://www.aizhan.com/cha/" + showapp3.web.Url + "/");
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.BWebId);
+                    Process.Start("http://www.aizhan.com/cha/" + showapp.web.Url + "/");
                 }
                 else
                 {
-                    CyleDor.Model.ShowWebAppInfo showapp4 = GetShowapp(this.showpasslist2, webApplication.ZWebId);
-                    Process.Start("http://www.aizhan.com/cha/" + showapp4.web.Url + "/");
+                    CyleDor.Model.ShowWebAppInfo showapp = GetShowapp(this.showpasslist2, webApplication.ZWebId);
+                    Process.Start("http://www.aizhan.com/cha/" + showapp.web.Url + "/");
                 }
             }
         }
@@ -481,8 +472,7 @@ namespace CyleDor
                 {
                     WebApplication webApplication = (WebApplication)this.dgvPassZList.SelectedRows[0].Tag;
                     webApplication.Statu = 3;
-                    bool flag = EntityManager.UpWebApp(webApplication, MainForm.user);
-                    if (flag)
+                    if (EntityManager.UpWebApp(webApplication, MainForm.user))
                     {
                         if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                         {
@@ -508,20 +498,19 @@ namespace CyleDor
             }
             else if (this.dgvPassBList.SelectedRows.Count > 0)
             {
-                WebApplication webApplication2 = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
-                webApplication2.Statu = 3;
-                bool flag2 = EntityManager.UpWebApp(webApplication2, MainForm.user);
-                if (flag2)
+                WebApplication webApplication = (WebApplication)this.dgvPassBList.SelectedRows[0].Tag;
+                webApplication.Statu = 3;
+                if (EntityManager.UpWebApp(webApplication, MainForm.user))
                 {
-                    if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication2.ZWebId))
+                    if (MainForm.CheckWebIsNo(MainForm.mywebList, webApplication.ZWebId))
                     {
-                        EntityManager.AddMessage(webApplication2.ZWebId, webApplication2.BWebId, 6);
-                        MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(webApplication2.BWebId).UserName);
+                        EntityManager.AddMessage(webApplication.ZWebId, webApplication.BWebId, 6);
+                        MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(webApplication.BWebId).UserName);
                     }
                     else
                     {
-                        EntityManager.AddMessage(webApplication2.BWebId, webApplication2.ZWebId, 6);
-                        MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(webApplication2.ZWebId).UserName);
+                        EntityManager.AddMessage(webApplication.BWebId, webApplication.ZWebId, 6);
+                        MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(webApplication.ZWebId).UserName);
                     }
                     new ShowChangeForm
                     {
@@ -545,8 +534,7 @@ namespace CyleDor
                 black.BlackWeb = new Web();
                 black.BlackWeb.Id = web.Id;
                 black.UserName = MainForm.user.UserName;
-                bool flag = EntityManager.AddBlack(black, MainForm.user);
-                if (flag)
+                if (EntityManager.AddBlack(black, MainForm.user))
                 {
                     new ShowChangeForm
                     {
@@ -561,13 +549,12 @@ namespace CyleDor
             }
             if (this.tabc1.SelectedIndex == 0 && this.dgvWebList.SelectedRows.Count > 0)
             {
-                Web web2 = (Web)this.dgvWebList.SelectedRows[0].Tag;
-                Black black2 = new Black();
-                black2.BlackWeb = new Web();
-                black2.BlackWeb.Id = web2.Id;
-                black2.UserName = MainForm.user.UserName;
-                bool flag2 = EntityManager.AddBlack(black2, MainForm.user);
-                if (flag2)
+                Web web = (Web)this.dgvWebList.SelectedRows[0].Tag;
+                Black black = new Black();
+                black.BlackWeb = new Web();
+                black.BlackWeb.Id = web.Id;
+                black.UserName = MainForm.user.UserName;
+                if (EntityManager.AddBlack(black, MainForm.user))
                 {
                     new ShowChangeForm
                     {
@@ -758,8 +745,7 @@ namespace CyleDor
                             webAppById.Statu = 2;
                         }
                     }
-                    bool flag = EntityManager.UpWebApp(webAppById, MainForm.user);
-                    if (flag)
+                    if (EntityManager.UpWebApp(webAppById, MainForm.user))
                     {
                         new ShowChangeForm
                         {
@@ -816,27 +802,18 @@ namespace CyleDor
             try
             {
                 List<WebMessage> webMessageList = EntityManager.GetWebMessageList(MainForm.user.UserName, 1);
-                using (List<WebMessage>.Enumerator enumerator = webMessageList.GetEnumerator())
+                foreach (WebMessage message in webMessageList)
                 {
-                    while (enumerator.MoveNext())
+                    EntityManager.UpWebMessage(MainForm.user.UserName, message.Id);
+                    base.Invoke(new InvokeHelpers.InvokeHandler(delegate
                     {
-                        InvokeHelpers.InvokeHandler mi = null;
-                        WebMessage message = enumerator.Current;
-                        EntityManager.UpWebMessage(MainForm.user.UserName, message.Id);
-                        if (mi == null)
+                        new MessageForm
                         {
-                            mi = delegate
-                            {
-                                new MessageForm
-                                {
-                                    dingweihandler = this.DingWei,
-                                    message = message
-                                }.Show();
-                            };
-                        }
-                        base.Invoke(mi);
-                        Thread.Sleep(1000);
-                    }
+                            dingweihandler = this.DingWei,
+                            message = message
+                        }.Show();
+                    }));
+                    Thread.Sleep(1000);
                 }
             }
             catch
@@ -853,8 +830,7 @@ namespace CyleDor
                 MainForm.socketclient = new SocketClient(ip, port);
                 MainForm.socketclient.OnMsgReceived += new SocketClient.ReceiveMsgHandler(this.client_RecInfo);
                 MainForm.socketclient.OnSended += new SocketClient.SendCompleted(this.clent_Sended);
-                bool flag = MainForm.socketclient.Connect();
-                if (flag)
+                if (MainForm.socketclient.Connect())
                 {
                     MainForm.socketclient.Send("login|" + MainForm.user.UserName + "|登录");
                     Thread thread = new Thread(new ThreadStart(this.XintSocket));
