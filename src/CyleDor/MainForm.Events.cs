@@ -125,21 +125,21 @@ namespace CyleDor
             if(dgvSucessList.SelectedRows.Count>0)
             {
                 WebApplication webapp=dgvSucessList.SelectedRows[0].Tag as WebApplication ;
-                ShowWebAppInfo myshowapp=null ;
+                ShowWebAppInfo partnershowapp=null ;
                 // The row's WebApplication holds both sides. When Z is the user's own site the
                 // partner is B, and only the partner's URL is opened. If neither id is found,
                 // nothing opens.
                 if (CheckWebIsNo(mywebList, webapp.ZWebId))
                 {
-                    myshowapp = GetShowapp(showsucesslist, webapp.BWebId);
+                    partnershowapp = GetShowapp(showsucesslist, webapp.BWebId);
                 }
                 else
                 {
-                    myshowapp = GetShowapp(showsucesslist,webapp.ZWebId);
+                    partnershowapp = GetShowapp(showsucesslist,webapp.ZWebId);
                 }
-                if (myshowapp != null)
+                if (partnershowapp != null)
                 {
-                    System.Diagnostics.Process.Start(myshowapp.web.Url);
+                    System.Diagnostics.Process.Start(partnershowapp.web.Url);
                 }
 
             }
@@ -156,7 +156,7 @@ namespace CyleDor
 
                         WebApplication webapp = dgvSucessList.SelectedRows[0].Tag as WebApplication;
                         ShowWebAppInfo myshowapp = null;
-                        ShowWebAppInfo shenqingshowapp = null;
+                        ShowWebAppInfo partnershowapp = null;
                         // Rows already being checked, or already reported as unlinked by the
                         // partner, are skipped. This keeps a second click from starting a
                         // duplicate check on the same row.
@@ -174,18 +174,18 @@ namespace CyleDor
                             if (CheckWebIsNo(mywebList, webapp.ZWebId))
                             {
                                 myshowapp = GetShowapp(showsucesslist, webapp.ZWebId);
-                                shenqingshowapp = GetShowapp(showsucesslist, webapp.BWebId);
+                                partnershowapp = GetShowapp(showsucesslist, webapp.BWebId);
                             }
                             else
                             {
                                 myshowapp = GetShowapp(showsucesslist, webapp.BWebId);
-                                shenqingshowapp = GetShowapp(showsucesslist, webapp.ZWebId);
+                                partnershowapp = GetShowapp(showsucesslist, webapp.ZWebId);
                             }
                             InvokeHelpers.CheckSucessHandler checkhandler = new InvokeHelpers.CheckSucessHandler(CheckSucessStatu);
                             // BeginInvoke runs the check on a thread-pool thread and returns at
                             // once. The row object is passed so that CheckSucessStatu can write
                             // its result back into it.
-                            checkhandler.BeginInvoke(dgvSucessList.SelectedRows[0], shenqingshowapp.web.Url, myshowapp.web.Url, null, null);
+                            checkhandler.BeginInvoke(dgvSucessList.SelectedRows[0], partnershowapp.web.Url, myshowapp.web.Url, null, null);
                         }
                     }
                     catch
@@ -211,7 +211,7 @@ namespace CyleDor
                         WebApplication webapp = r.Tag as WebApplication;
                         ShowWebAppInfo myshowapp = null;
                         
-                        ShowWebAppInfo shenqingshowapp = null;
+                        ShowWebAppInfo partnershowapp = null;
 
                         if (r.Cells[10].Value.ToString() != "检测中" && r.Cells[10].Value.ToString() != "对方已下链")
                         {
@@ -219,18 +219,18 @@ namespace CyleDor
                             if (CheckWebIsNo(mywebList, webapp.ZWebId))
                             {
                                 myshowapp = GetShowapp(showsucesslist, webapp.ZWebId);
-                                shenqingshowapp = GetShowapp(showsucesslist, webapp.BWebId);
+                                partnershowapp = GetShowapp(showsucesslist, webapp.BWebId);
                             }
                             else
                             {
                                 myshowapp = GetShowapp(showsucesslist, webapp.BWebId);
-                                shenqingshowapp = GetShowapp(showsucesslist, webapp.ZWebId);
+                                partnershowapp = GetShowapp(showsucesslist, webapp.ZWebId);
                             }
 
                             InvokeHelpers.CheckSucessHandler checkhandler = new InvokeHelpers.CheckSucessHandler(CheckSucessStatu);
                             // Every eligible row starts its own asynchronous check, so one click
                             // can put as many checks in flight as there are rows.
-                            checkhandler.BeginInvoke(r, shenqingshowapp.web.Url, myshowapp.web.Url, null, null);
+                            checkhandler.BeginInvoke(r, partnershowapp.web.Url, myshowapp.web.Url, null, null);
                         }
                     }
                     catch
@@ -268,15 +268,15 @@ namespace CyleDor
                 // Message code 7 is used for unlinking. The withdraw and refuse handlers use 1 and
                 // 2.
                 EntityManager.AddMessage(webapp.ZWebId, webapp.BWebId, 7);
-              Web v= EntityManager.GetWebById(webapp.BWebId);
-                socketclient.Send("yewu|" + v.UserName);
+              Web web= EntityManager.GetWebById(webapp.BWebId);
+                socketclient.Send("yewu|" + web.UserName);
             }
             else
             {
                 EntityManager.AddMessage(webapp.BWebId, webapp.ZWebId, 7);
                    
-               Web v= EntityManager.GetWebById(webapp.ZWebId);
-                socketclient.Send("yewu|" + v.UserName);
+               Web web= EntityManager.GetWebById(webapp.ZWebId);
+                socketclient.Send("yewu|" + web.UserName);
             }
         }
 
@@ -685,7 +685,7 @@ namespace CyleDor
                         if ((DateTime.Now - Convert.ToDateTime(web.UpTime)).TotalHours >= 6)
                         {
                             InvokeHelpers.WebUpHandler webuphandler = new InvokeHelpers.WebUpHandler(UpWebBrData);
-                            webuphandler.BeginInvoke(dgvMyWebList.Rows[e.RowIndex], web as Web, null, null);
+                            webuphandler.BeginInvoke(dgvMyWebList.Rows[e.RowIndex], web, null, null);
                         }
                         else
                         {
@@ -748,7 +748,7 @@ namespace CyleDor
                     if ((DateTime.Now - Convert.ToDateTime(web.UpTime)).TotalHours >= 6)
                     {
                         InvokeHelpers.WebUpHandler webuphandler = new InvokeHelpers.WebUpHandler(UpLanmBrData);
-                        webuphandler.BeginInvoke(dgvMyLanmList.Rows[e.RowIndex], web  as Web, null, null);
+                        webuphandler.BeginInvoke(dgvMyLanmList.Rows[e.RowIndex], web, null, null);
                     }
                     else
                     {
@@ -845,28 +845,28 @@ namespace CyleDor
         private void BdLinkWebList()
         {
             dgvLinkWebList.Rows.Clear();
-            int v;
+            int index;
             // Iterating backwards shows the last appended entry at the top of the grid.
             for (int i = SeraInfo.LinkWebList.Count - 1; i >= 0; i--)
             {
 
-                v = dgvLinkWebList.Rows.Add();
-                dgvLinkWebList.Rows[v].Cells[0].Value = SeraInfo.LinkWebList[i].MyWebUrl;
-                dgvLinkWebList.Rows[v].Cells[1].Value = SeraInfo.LinkWebList[i].MyKeyWord;
-                dgvLinkWebList.Rows[v].Cells[2].Value = SeraInfo.LinkWebList[i].OtherWebUrl;
-                dgvLinkWebList.Rows[v].Cells[3].Value = SeraInfo.LinkWebList[i].OtherKeyWord;
+                index = dgvLinkWebList.Rows.Add();
+                dgvLinkWebList.Rows[index].Cells[0].Value = SeraInfo.LinkWebList[i].MyWebUrl;
+                dgvLinkWebList.Rows[index].Cells[1].Value = SeraInfo.LinkWebList[i].MyKeyWord;
+                dgvLinkWebList.Rows[index].Cells[2].Value = SeraInfo.LinkWebList[i].OtherWebUrl;
+                dgvLinkWebList.Rows[index].Cells[3].Value = SeraInfo.LinkWebList[i].OtherKeyWord;
                 // An empty CheckTime means the entry was never checked, so the column stays blank.
                 // A CheckTime that cannot be parsed also leaves the cell blank, because the
                 // exception is swallowed.
                 if (SeraInfo.LinkWebList[i].CheckTime == "")
                 {
-                    dgvLinkWebList.Rows[v].Cells[4].Value = "";
+                    dgvLinkWebList.Rows[index].Cells[4].Value = "";
                 }
                 else
                 {
                     try
                     {
-                        dgvLinkWebList.Rows[v].Cells[4].Value = GetUpTime(Convert.ToDateTime(SeraInfo.LinkWebList[i].CheckTime));
+                        dgvLinkWebList.Rows[index].Cells[4].Value = GetUpTime(Convert.ToDateTime(SeraInfo.LinkWebList[i].CheckTime));
                     }
                     catch
                     {
@@ -879,19 +879,19 @@ namespace CyleDor
                 // stored Statu without a new check.
                 if (SeraInfo.LinkWebList[i].Biaos == 0)
                 {
-                    dgvLinkWebList.Rows[v].Cells[5].Value = "检测中...";
+                    dgvLinkWebList.Rows[index].Cells[5].Value = "检测中...";
                     InvokeHelpers.CheckLinkWebHandler cw = new InvokeHelpers.CheckLinkWebHandler(CheckWebLink);
-                    cw.BeginInvoke(dgvLinkWebList.Rows[v], SeraInfo.LinkWebList[i], null, null);
+                    cw.BeginInvoke(dgvLinkWebList.Rows[index], SeraInfo.LinkWebList[i], null, null);
                 }
                 else
                 {
-                    dgvLinkWebList.Rows[v].Cells[5].Value = SeraInfo.LinkWebList[i].Statu;
+                    dgvLinkWebList.Rows[index].Cells[5].Value = SeraInfo.LinkWebList[i].Statu;
                 }
-                dgvLinkWebList.Rows[v].Cells[6].Value = "修改";
-                dgvLinkWebList.Rows[v].Cells[7].Value = "删除";
+                dgvLinkWebList.Rows[index].Cells[6].Value = "修改";
+                dgvLinkWebList.Rows[index].Cells[7].Value = "删除";
                 // The Tag carries the LinkWebList entry itself, so later handlers can act on the
                 // entry without looking it up again.
-                dgvLinkWebList.Rows[v].Tag = SeraInfo.LinkWebList[i];
+                dgvLinkWebList.Rows[index].Tag = SeraInfo.LinkWebList[i];
 
             }
         }

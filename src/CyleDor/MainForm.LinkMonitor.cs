@@ -136,8 +136,7 @@ namespace CyleDor
                         linki += 1;
                     }
 
-                    int i = e.RowIndex;
-                    new AddLinkWeb() { linkindex = linkindex, rowindex = i, UpBdLinkWeb = UpLinkWeb }.ShowDialog();
+                    new AddLinkWeb() { linkindex = linkindex, rowindex = e.RowIndex, UpBdLinkWeb = UpLinkWeb }.ShowDialog();
 
                 }
                 // Column map: 0 is our site URL, 2 is the other site URL, 6 is edit and 7 is
@@ -267,12 +266,12 @@ namespace CyleDor
         {
             if (dgvLinkWebList.SelectedRows.Count > 0 && dgvLinkWebList.SelectedRows[0].Cells[5].Value.ToString() != "检测中...")
             {
-                int linkweb = SelectLinkweb(dgvLinkWebList.SelectedRows[0].Tag as LinkWeb);
+                int linkindex = SelectLinkweb(dgvLinkWebList.SelectedRows[0].Tag as LinkWeb);
 
                 CheckLinkWebHandler check = new CheckLinkWebHandler(CheckWebLink);
                 // The check gets the list entry, not the row's Tag, so the result is written onto
                 // the stored entry.
-                check.BeginInvoke(dgvLinkWebList.SelectedRows[0],SeraInfo.LinkWebList[linkweb], null, null);
+                check.BeginInvoke(dgvLinkWebList.SelectedRows[0],SeraInfo.LinkWebList[linkindex], null, null);
             }
         }
         /// <summary>
@@ -303,10 +302,10 @@ namespace CyleDor
                     // background check at once, with no limit on how many run together.
                     if (row.Cells[5].Value.ToString() != "检测中...")
                     {
-                        int light = SelectLinkweb(row.Tag as LinkWeb);
+                        int linkindex = SelectLinkweb(row.Tag as LinkWeb);
 
                         CheckLinkWebHandler check = new CheckLinkWebHandler(CheckWebLink);
-                        check.BeginInvoke(row, SeraInfo.LinkWebList[light], null, null);
+                        check.BeginInvoke(row, SeraInfo.LinkWebList[linkindex], null, null);
                     }
                 }
             }
@@ -411,13 +410,13 @@ namespace CyleDor
         {
             if (dgvSucessList.SelectedRows.Count > 0)
             {
-                WebApplication aapp = dgvSucessList.SelectedRows[0].Tag as WebApplication;
+                WebApplication webapp = dgvSucessList.SelectedRows[0].Tag as WebApplication;
                 // Only records with Statu 5 can be removed. Removing sets Statu to 3 and saves it
                 // through UpWebApp; a failed save puts Statu 5 back.
-                if (aapp.Statu == 5)
+                if (webapp.Statu == 5)
                 {
-                    aapp.Statu = 3;
-                    var res = EntityManager.UpWebApp(aapp, user);
+                    webapp.Statu = 3;
+                    var res = EntityManager.UpWebApp(webapp, user);
                     // The grid row goes only when the save reports success.
                     if (res)
                     {
@@ -426,7 +425,7 @@ namespace CyleDor
                     }
                     else
                     {
-                        aapp.Statu = 5;
+                        webapp.Statu = 5;
                     }
                 }
                 else

@@ -25,8 +25,7 @@ namespace CyleDor
                 webtypeid = Convert.ToInt32(CmbBAppSelectWebType.SelectedValue);
             }
             myNetPage4.RecordCount = EntityManager.GetApplicationCount(user.UserName, 0, 1, webtypeid);
-            List<WebApplication> Applist = new List<WebApplication>();
-            Applist = EntityManager.GetWebApplicationByPage(user.UserName, 0, myNetPage4.CurrentPageIndex, myNetPage4.PageSize, 1, webtypeid);
+            List<WebApplication> Applist = EntityManager.GetWebApplicationByPage(user.UserName, 0, myNetPage4.CurrentPageIndex, myNetPage4.PageSize, 1, webtypeid);
             string ids = "";
             for (int i = 0; i < Applist.Count; i++)
             {
@@ -192,8 +191,7 @@ namespace CyleDor
 
             myNetPage6.RecordCount = EntityManager.GetApplicationCount(user.UserName, 1, 0, webtypeid);
 
-            List<WebApplication> Applist = new List<WebApplication>();
-            Applist = EntityManager.GetWebApplicationByPage(user.UserName, 1, myNetPage6.CurrentPageIndex, myNetPage6.PageSize, 0, webtypeid);
+            List<WebApplication> Applist = EntityManager.GetWebApplicationByPage(user.UserName, 1, myNetPage6.CurrentPageIndex, myNetPage6.PageSize, 0, webtypeid);
             string ids = "";
             for (int i = 0; i < Applist.Count; i++)
             {
@@ -219,35 +217,35 @@ namespace CyleDor
                 }
                 else
                 {
-                    ShowWebAppInfo shoeWeb = new ShowWebAppInfo();
-                    ShowWebAppInfo webOK = new ShowWebAppInfo();
+                    ShowWebAppInfo myshowapp;
+                    ShowWebAppInfo partnershowapp;
                     if (CheckWebIsNo(mywebList, webapp.ZWebId))
                     {
-                        shoeWeb = GetShowapp(showpasslist1, webapp.ZWebId);
-                        webOK = GetShowapp(showpasslist1, webapp.BWebId);
+                        myshowapp = GetShowapp(showpasslist1, webapp.ZWebId);
+                        partnershowapp = GetShowapp(showpasslist1, webapp.BWebId);
                     }
                     else
                     {
-                        shoeWeb = GetShowapp(showpasslist1, webapp.BWebId);
-                        webOK = GetShowapp(showpasslist1, webapp.ZWebId);
+                        myshowapp = GetShowapp(showpasslist1, webapp.BWebId);
+                        partnershowapp = GetShowapp(showpasslist1, webapp.ZWebId);
                     }
                     int index = dgvPassZList.Rows.Add();
-                    dgvPassZList.Rows[index].Cells[0].Value = shoeWeb.web.Name + "(" + shoeWeb.web.Url + ")";
-                    dgvPassZList.Rows[index].Cells[1].Value = webOK.web.Name + "(" + webOK.web.Url + ")";
-                    int thedays = 2 - cTime.Days;
-                    int theHous = 23 - cTime.Hours;
-                    int Minutes = 59 - cTime.Minutes;
-                    dgvPassZList.Rows[index].Cells[2].Value = thedays + "天" + theHous + "小时" + Minutes + "分钟";
-                    if (webOK.web.WebUrlType == 1)
+                    dgvPassZList.Rows[index].Cells[0].Value = myshowapp.web.Name + "(" + myshowapp.web.Url + ")";
+                    dgvPassZList.Rows[index].Cells[1].Value = partnershowapp.web.Name + "(" + partnershowapp.web.Url + ")";
+                    int days = 2 - cTime.Days;
+                    int hours = 23 - cTime.Hours;
+                    int minutes = 59 - cTime.Minutes;
+                    dgvPassZList.Rows[index].Cells[2].Value = days + "天" + hours + "小时" + minutes + "分钟";
+                    if (partnershowapp.web.WebUrlType == 1)
                     {
                         dgvPassZList.Rows[index].Cells[3].Value = "栏目";
                     }
                     else
                     {
-                        dgvPassZList.Rows[index].Cells[3].Value = webOK.web.LinkType == 0 ? "首页" : "二级域名";
+                        dgvPassZList.Rows[index].Cells[3].Value = partnershowapp.web.LinkType == 0 ? "首页" : "二级域名";
                     }
-                    dgvPassZList.Rows[index].Cells[4].Value = webOK.UserIsOnline == "0" ? "离线" : "在线";
-                    dgvPassZList.Rows[index].Cells[5].Value = webOK.UserQQ;
+                    dgvPassZList.Rows[index].Cells[4].Value = partnershowapp.UserIsOnline == "0" ? "离线" : "在线";
+                    dgvPassZList.Rows[index].Cells[5].Value = partnershowapp.UserQQ;
                     dgvPassZList.Rows[index].Cells[6].Value = "确认上链";
                     dgvPassZList.Rows[index].Tag = webapp;
                 }
@@ -256,21 +254,19 @@ namespace CyleDor
 
         private void StopLink(WebApplication webapp)
         {
-            WebApplication app = webapp;
-            
-            EntityManager.AddPunish(app.Id);
+            EntityManager.AddPunish(webapp.Id);
 
-            app.Statu = 3;
-            EntityManager.UpWebApp(app, user);
+            webapp.Statu = 3;
+            EntityManager.UpWebApp(webapp, user);
 
             this.AlertMessage();
-            if (CheckWebIsNo(MainForm.mywebList, app.ZWebId))
+            if (CheckWebIsNo(MainForm.mywebList, webapp.ZWebId))
             {
-                MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(app.BWebId).UserName);
+                MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(webapp.BWebId).UserName);
             }
             else
             {
-                MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(app.ZWebId).UserName);
+                MainForm.socketclient.Send("yewu|" + EntityManager.GetWebById(webapp.ZWebId).UserName);
             }
         }
         #endregion
@@ -289,8 +285,7 @@ namespace CyleDor
             }
             myNetPage5.RecordCount = EntityManager.GetApplicationCount(user.UserName, 1, 1, webtypeid);
 
-            List<WebApplication> Applist = new List<WebApplication>();
-            Applist = EntityManager.GetWebApplicationByPage(user.UserName, 1, myNetPage5.CurrentPageIndex, myNetPage5.PageSize, 1, webtypeid);
+            List<WebApplication> Applist = EntityManager.GetWebApplicationByPage(user.UserName, 1, myNetPage5.CurrentPageIndex, myNetPage5.PageSize, 1, webtypeid);
 
             string ids = "";
             for (int i = 0; i < Applist.Count; i++)
@@ -317,35 +312,35 @@ namespace CyleDor
                 }
                 else
                 {
-                    ShowWebAppInfo shoeWeb = new ShowWebAppInfo();
-                    ShowWebAppInfo webOK = new ShowWebAppInfo();
+                    ShowWebAppInfo myshowapp;
+                    ShowWebAppInfo partnershowapp;
                     if (CheckWebIsNo(mywebList, webapp.ZWebId))
                     {
-                        shoeWeb = GetShowapp(showpasslist2, webapp.ZWebId);
-                        webOK = GetShowapp(showpasslist2, webapp.BWebId);
+                        myshowapp = GetShowapp(showpasslist2, webapp.ZWebId);
+                        partnershowapp = GetShowapp(showpasslist2, webapp.BWebId);
                     }
                     else
                     {
-                        shoeWeb = GetShowapp(showpasslist2, webapp.BWebId);
-                        webOK = GetShowapp(showpasslist2, webapp.ZWebId);
+                        myshowapp = GetShowapp(showpasslist2, webapp.BWebId);
+                        partnershowapp = GetShowapp(showpasslist2, webapp.ZWebId);
                     }
                     int index = dgvPassBList.Rows.Add();
-                    dgvPassBList.Rows[index].Cells[0].Value = shoeWeb.web.Name + "(" + shoeWeb.web.Url + ")";
-                    dgvPassBList.Rows[index].Cells[1].Value = webOK.web.Name + "(" + webOK.web.Url + ")";
-                    int thedays = 2 - cTime.Days;
-                    int theHous = 23 - cTime.Hours;
-                    int Minutes = 59 - cTime.Minutes;
-                    dgvPassBList.Rows[index].Cells[2].Value = thedays + "天" + theHous + "小时" + Minutes + "分钟";
-                    if (webOK.web.WebUrlType == 1)
+                    dgvPassBList.Rows[index].Cells[0].Value = myshowapp.web.Name + "(" + myshowapp.web.Url + ")";
+                    dgvPassBList.Rows[index].Cells[1].Value = partnershowapp.web.Name + "(" + partnershowapp.web.Url + ")";
+                    int days = 2 - cTime.Days;
+                    int hours = 23 - cTime.Hours;
+                    int minutes = 59 - cTime.Minutes;
+                    dgvPassBList.Rows[index].Cells[2].Value = days + "天" + hours + "小时" + minutes + "分钟";
+                    if (partnershowapp.web.WebUrlType == 1)
                     {
                         dgvPassBList.Rows[index].Cells[3].Value = "栏目";
                     }
                     else
                     {
-                        dgvPassBList.Rows[index].Cells[3].Value = webOK.web.LinkType == 0 ? "首页" : "二级域名";
+                        dgvPassBList.Rows[index].Cells[3].Value = partnershowapp.web.LinkType == 0 ? "首页" : "二级域名";
                     }
-                    dgvPassBList.Rows[index].Cells[4].Value = webOK.UserIsOnline == "0" ? "离线" : "在线";
-                    dgvPassBList.Rows[index].Cells[5].Value = webOK.UserQQ;
+                    dgvPassBList.Rows[index].Cells[4].Value = partnershowapp.UserIsOnline == "0" ? "离线" : "在线";
+                    dgvPassBList.Rows[index].Cells[5].Value = partnershowapp.UserQQ;
                     dgvPassBList.Rows[index].Cells[6].Value = "等待对方上链";
                     dgvPassBList.Rows[index].Tag = webapp;
                 }
@@ -382,8 +377,7 @@ namespace CyleDor
             }
             myNetPage7.RecordCount = EntityManager.GetApplicationCount(user.UserName, 2, 0, webtypeid);
 
-            List<WebApplication> Applist = new List<WebApplication>();
-            Applist = EntityManager.GetWebApplicationByPage(user.UserName, 2, myNetPage7.CurrentPageIndex, myNetPage7.PageSize, 0, webtypeid);
+            List<WebApplication> Applist = EntityManager.GetWebApplicationByPage(user.UserName, 2, myNetPage7.CurrentPageIndex, myNetPage7.PageSize, 0, webtypeid);
             string ids = "";
             for (int i = 0; i < Applist.Count; i++)
             {
@@ -401,37 +395,37 @@ namespace CyleDor
 
             foreach (WebApplication webapp in Applist)
             {
-                ShowWebAppInfo shoeWeb= new ShowWebAppInfo();
-                ShowWebAppInfo webOK = new ShowWebAppInfo();
+                ShowWebAppInfo myshowapp;
+                ShowWebAppInfo partnershowapp;
                 if (CheckWebIsNo(mywebList, webapp.ZWebId))
                 {
-                    shoeWeb = GetShowapp(showsucesslist, webapp.ZWebId);
-                    webOK = GetShowapp(showsucesslist, webapp.BWebId);
+                    myshowapp = GetShowapp(showsucesslist, webapp.ZWebId);
+                    partnershowapp = GetShowapp(showsucesslist, webapp.BWebId);
                 }
                 else
                 {
-                    shoeWeb = GetShowapp(showsucesslist, webapp.BWebId);
-                    webOK = GetShowapp(showsucesslist, webapp.ZWebId);
+                    myshowapp = GetShowapp(showsucesslist, webapp.BWebId);
+                    partnershowapp = GetShowapp(showsucesslist, webapp.ZWebId);
                 }
 
                 int index = dgvSucessList.Rows.Add();
-                dgvSucessList.Rows[index].Cells[0].Value = shoeWeb.web.Name + "(" + shoeWeb.web.Url + ")";
-                dgvSucessList.Rows[index].Cells[0].Tag = shoeWeb.web.Url;
+                dgvSucessList.Rows[index].Cells[0].Value = myshowapp.web.Name + "(" + myshowapp.web.Url + ")";
+                dgvSucessList.Rows[index].Cells[0].Tag = myshowapp.web.Url;
 
-                dgvSucessList.Rows[index].Cells[1].Value = webOK.web.Name + "(" + webOK.web.Url + ")";
-                dgvSucessList.Rows[index].Cells[1].Tag = webOK.web.Url;
+                dgvSucessList.Rows[index].Cells[1].Value = partnershowapp.web.Name + "(" + partnershowapp.web.Url + ")";
+                dgvSucessList.Rows[index].Cells[1].Tag = partnershowapp.web.Url;
 
-                dgvSucessList.Rows[index].Cells[2].Value = webOK.web.BdSl.ToString();
+                dgvSucessList.Rows[index].Cells[2].Value = partnershowapp.web.BdSl.ToString();
 
-                dgvSucessList.Rows[index].Cells[3].Value = webOK.web.HsSl.ToString();
+                dgvSucessList.Rows[index].Cells[3].Value = partnershowapp.web.HsSl.ToString();
 
-                dgvSucessList.Rows[index].Cells[4].Value = webOK.web.AizBr.ToString();
+                dgvSucessList.Rows[index].Cells[4].Value = partnershowapp.web.AizBr.ToString();
 
-                dgvSucessList.Rows[index].Cells[5].Value = webOK.web.ZzBr.ToString();
+                dgvSucessList.Rows[index].Cells[5].Value = partnershowapp.web.ZzBr.ToString();
 
-                dgvSucessList.Rows[index].Cells[6].Value = webOK.web.BackLink.ToString();
+                dgvSucessList.Rows[index].Cells[6].Value = partnershowapp.web.BackLink.ToString();
 
-                dgvSucessList.Rows[index].Cells[7].Value = webOK.web.ExportLink.ToString();
+                dgvSucessList.Rows[index].Cells[7].Value = partnershowapp.web.ExportLink.ToString();
                 if (webapp.CheckTime == "")
                 {
                     dgvSucessList.Rows[index].Cells[8].Value = "--";
@@ -459,7 +453,7 @@ namespace CyleDor
                 {
                     dgvSucessList.Rows[index].Cells[10].Value = "正常";
                 }
-                dgvSucessList.Rows[index].Cells[11].Value = webOK.UserQQ;
+                dgvSucessList.Rows[index].Cells[11].Value = partnershowapp.UserQQ;
                 dgvSucessList.Rows[index].Tag = webapp;
             }
         }

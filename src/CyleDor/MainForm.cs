@@ -258,12 +258,12 @@ namespace CyleDor
             {
                 if (i == 0)
                 {
-                    wids += item.UserName.ToString();
+                    wids += item.UserName;
 
                 }
                 else
                 {
-                    wids += "," + item.UserName.ToString();
+                    wids += "," + item.UserName;
                 }
                 i++;
             }
@@ -308,7 +308,7 @@ namespace CyleDor
                     {
                         webtypeList = EntityManager.GetWebTypeList();
                     }
-                    string[] tntemp = tcname.Split(new string[] { " & " }, StringSplitOptions.RemoveEmptyEntries); ;
+                    string[] tntemp = tcname.Split(new string[] { " & " }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < tntemp.Length; i++)
                     {
                         foreach (WebType item in webtypeList)
@@ -369,7 +369,7 @@ namespace CyleDor
             }
             BdUserList(webList);
             this.dgvWebList.Rows.Clear();
-            this.Invoke((Delegate)new InvokeHelpers.InvokeHandler(() =>
+            this.Invoke(new InvokeHelpers.InvokeHandler(() =>
             {
                 foreach (var item in webList)
                 {
@@ -568,7 +568,7 @@ namespace CyleDor
                     {
                         webtypeList = EntityManager.GetWebTypeList();
                     }
-                    string[] tntemp = tcname.Split(new string[] { " & " }, StringSplitOptions.RemoveEmptyEntries); ;
+                    string[] tntemp = tcname.Split(new string[] { " & " }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < tntemp.Length; i++)
                     {
                         foreach (WebType item in webtypeList)
@@ -631,7 +631,7 @@ namespace CyleDor
             }
             BdUserList(webList);
             this.dgvLanmList.Rows.Clear();
-            this.Invoke((Delegate)new InvokeHelpers.InvokeHandler(() =>
+            this.Invoke(new InvokeHelpers.InvokeHandler(() =>
             {
                 foreach (var item in webList)
                 {
@@ -704,9 +704,8 @@ namespace CyleDor
             {
                 selectWebId = Convert.ToInt32(CmbZAppSelectWebType.SelectedValue);
             }
-            List<WebApplication> wapplist = new List<WebApplication>();
             myNetPage3.RecordCount = EntityManager.GetApplicationCount(user.UserName, 0, 0, selectWebId);
-            wapplist = EntityManager.GetWebApplicationByPage(user.UserName, 0, myNetPage3.CurrentPageIndex, myNetPage3.PageSize, 0, selectWebId);
+            List<WebApplication> wapplist = EntityManager.GetWebApplicationByPage(user.UserName, 0, myNetPage3.CurrentPageIndex, myNetPage3.PageSize, 0, selectWebId);
             string webids = "";
             for (int i = 0; i < wapplist.Count; i++)
             {
