@@ -136,39 +136,38 @@ namespace CyleDor
                 }
                 else
                 {
-                    Web web1 = this.web;
-                    web1.KeyWords = web1.KeyWords + "," + strArray[i];
+                    this.web.KeyWords = this.web.KeyWords + "," + strArray[i];
                 }
             }
-            LanmLink link = new LanmLink();
-            link.AizBr = Convert.ToInt32(this.cmbLanmAizBr.SelectedValue);
-            link.BdSlIsNo = Convert.ToInt32(this.cmbBdisnoList.SelectedValue);
+            LanmLink lanmLink = new LanmLink();
+            lanmLink.AizBr = Convert.ToInt32(this.cmbLanmAizBr.SelectedValue);
+            lanmLink.BdSlIsNo = Convert.ToInt32(this.cmbBdisnoList.SelectedValue);
             // Empty or non-numeric text is stored as 0 rather than aborting the save.
             try
             {
-                link.ExportLink = Convert.ToInt64(this.txtLanmExport.Text.Trim());
+                lanmLink.ExportLink = Convert.ToInt64(this.txtLanmExport.Text.Trim());
             }
             catch
             {
-                link.ExportLink = 0L;
+                lanmLink.ExportLink = 0L;
             }
-            link.GooglePr = Convert.ToInt32(this.cmbLanmGooglePr.SelectedValue);
-            link.TypeIdList = "";
+            lanmLink.GooglePr = Convert.ToInt32(this.cmbLanmGooglePr.SelectedValue);
+            lanmLink.TypeIdList = "";
             // The selected category ids are stored as one comma-separated string. For example, ids
             // 3 and 7 give "3,7", and an empty list gives "".
             for (int j = 0; j < this.lanmWebTypeList.Count; j++)
             {
                 if (j == 0)
                 {
-                    link.TypeIdList = link.TypeIdList + this.lanmWebTypeList[j].Id.ToString();
+                    lanmLink.TypeIdList = lanmLink.TypeIdList + this.lanmWebTypeList[j].Id.ToString();
                 }
                 else
                 {
-                    link.TypeIdList = link.TypeIdList + "," + this.lanmWebTypeList[j].Id.ToString();
+                    lanmLink.TypeIdList = lanmLink.TypeIdList + "," + this.lanmWebTypeList[j].Id.ToString();
                 }
             }
-            link.ZzBr = Convert.ToInt32(this.cmbLanmZzbr.SelectedValue);
-            this.web.LanmLink = link;
+            lanmLink.ZzBr = Convert.ToInt32(this.cmbLanmZzbr.SelectedValue);
+            this.web.LanmLink = lanmLink;
             this.web.LinkType = Convert.ToInt32(this.cmbLinkType.SelectedValue);
             this.web.Name = this.txtWebName.Text.Trim();
             this.web.TrueUrl = this.txtWebUrl.Text.Trim();
@@ -194,47 +193,47 @@ namespace CyleDor
                 this.web.Url = this.txtWebUrl.Text.Trim();
             }
             this.web.UserName = MainForm.user.UserName;
-            WebLink link2 = new WebLink();
-            link2.AizBr = Convert.ToInt32(this.cmbWebAizBr.SelectedValue);
+            WebLink webLink = new WebLink();
+            webLink.AizBr = Convert.ToInt32(this.cmbWebAizBr.SelectedValue);
             try
             {
-                link2.BdSl = Convert.ToInt64(this.txtWebBdsl.Text.Trim());
+                webLink.BdSl = Convert.ToInt64(this.txtWebBdsl.Text.Trim());
             }
             catch
             {
-                link2.BdSl = 0L;
+                webLink.BdSl = 0L;
             }
             try
             {
-                link2.ExportLink = Convert.ToInt64(this.txtWebExport.Text.Trim());
+                webLink.ExportLink = Convert.ToInt64(this.txtWebExport.Text.Trim());
             }
             catch
             {
-                link2.ExportLink = 0L;
+                webLink.ExportLink = 0L;
             }
-            link2.GooglePr = Convert.ToInt32(this.cmbWebGooglePr.SelectedValue);
+            webLink.GooglePr = Convert.ToInt32(this.cmbWebGooglePr.SelectedValue);
             try
             {
-                link2.HsSl = Convert.ToInt32(this.txtWebHsSl.Text.Trim());
+                webLink.HsSl = Convert.ToInt32(this.txtWebHsSl.Text.Trim());
             }
             catch
             {
-                link2.HsSl = 0L;
+                webLink.HsSl = 0L;
             }
-            link2.TypeIdList = "";
+            webLink.TypeIdList = "";
             for (int k = 0; k < this.webWebTypeList.Count; k++)
             {
                 if (k == 0)
                 {
-                    link2.TypeIdList = link2.TypeIdList + this.webWebTypeList[k].Id.ToString();
+                    webLink.TypeIdList = webLink.TypeIdList + this.webWebTypeList[k].Id.ToString();
                 }
                 else
                 {
-                    link2.TypeIdList = link2.TypeIdList + "," + this.webWebTypeList[k].Id.ToString();
+                    webLink.TypeIdList = webLink.TypeIdList + "," + this.webWebTypeList[k].Id.ToString();
                 }
             }
-            link2.ZzBr = Convert.ToInt32(this.cmbWebZzbr.SelectedValue);
-            this.web.WebLink = link2;
+            webLink.ZzBr = Convert.ToInt32(this.cmbWebZzbr.SelectedValue);
+            this.web.WebLink = webLink;
             // The success counter is reset to 0 on both add and edit.
             this.web.WebSucesNum = 0;
             this.web.WebTypeId = Convert.ToInt32(this.cmbWebType.SelectedValue);
@@ -258,9 +257,9 @@ namespace CyleDor
             {
                 this.web.UpTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 // The loading dialog is modal, so AddWeb runs only after the user closes it.
-                LodingForm form2 = new LodingForm();
-                form2.web = this.web;
-                form2.ShowDialog();
+                LodingForm form = new LodingForm();
+                form.web = this.web;
+                form.ShowDialog();
                 // "0" means added, "1" means failed, and "2" means the site already exists. Any
                 // other result shows nothing and leaves the form open.
                 switch (EntityManager.AddWeb(this.web, MainForm.user))
@@ -888,12 +887,12 @@ namespace CyleDor
                 }
                 if (this.myweb.LanmLink.TypeIdList != "0")
                 {
-                    string[] strArray2 = this.myweb.LanmLink.TypeIdList.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string str2 in strArray2)
+                    string[] strArray = this.myweb.LanmLink.TypeIdList.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string str in strArray)
                     {
-                        WebType type2 = new WebType();
-                        type2.Id = Convert.ToInt32(str2);
-                        this.lanmWebTypeList.Add(type2);
+                        WebType item = new WebType();
+                        item.Id = Convert.ToInt32(str);
+                        this.lanmWebTypeList.Add(item);
                     }
                 }
                 // The address field is locked while editing, so the URL read back in button3_Click
