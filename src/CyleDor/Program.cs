@@ -22,10 +22,6 @@ namespace CyleDor
                 // extra arguments are ignored.
                 if (args.Length > 1)
                 {
-                    if (MainForm.user == null)
-                    {
-                        MainForm.user = new CjUsers();
-                    }
                     MainForm.user = new CjUsers();
                     MainForm.user.UserName = args[0];
                     MainForm.user.PassWord = args[1];
@@ -44,7 +40,7 @@ namespace CyleDor
                         bool nohave = EntityManager.IsNoHaveAnd(user, cu.PassWord);
                         if (nohave)
                         {
-                            List<Users> list_cu = EntityManager.GetUsersByIds(user.UserName.ToString());
+                            List<Users> list_cu = EntityManager.GetUsersByIds(user.UserName);
                             if (list_cu.Count > 0)
                             {
                                 // When several users match, the last one in the list becomes

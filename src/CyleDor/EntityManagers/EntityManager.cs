@@ -56,10 +56,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByGetGBK(url, CC, "", null, "");
                 //序列化    
-                List<WebType> list = new List<WebType>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<WebType>;
-                return list;
+                return JsonConvert.DeserializeObject<List<WebType>>(strResult);
             }
             catch
             {
@@ -105,10 +102,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
-                List<Web> list = new List<Web>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<Web>;
-                return list;
+                return JsonConvert.DeserializeObject<List<Web>>(strResult);
             }
             catch
             {
@@ -131,10 +125,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
-                List<Users> list = new List<Users>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<Users>;
-                return list;
+                return JsonConvert.DeserializeObject<List<Users>>(strResult);
             }
             catch
             {
@@ -179,9 +170,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
-                List<Web> list = new List<Web>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<Web>;
+                List<Web> list = JsonConvert.DeserializeObject<List<Web>>(strResult);
                 foreach (Web item in list)
                 {
                     item.WebAndUrl = item.Name + "-" + item.Url;
@@ -238,8 +227,7 @@ namespace CyleDor.EntityManagers
                     "&exportlink=" + exportlink + "&online=" + online + "&bdslisno=" + bdslisno;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
-                int count1 = Convert.ToInt32(strResult);
-                return count1;
+                return Convert.ToInt32(strResult);
 
             }
             catch
@@ -268,10 +256,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
-                List<WebApplication> list = new List<WebApplication>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<WebApplication>;
-                return list;
+                return JsonConvert.DeserializeObject<List<WebApplication>>(strResult);
             }
             catch
             {
@@ -290,11 +275,10 @@ namespace CyleDor.EntityManagers
             try
             {
                 string url = "http://203.0.113.10:103/cyledorapi.asmx/GetWebApplicationCount";
-                string para = "username=" + UrlEncodeGBK(username) + "&statu=" + statu + "&zbd=" + zbd + "&webid=" + webid; ;
+                string para = "username=" + UrlEncodeGBK(username) + "&statu=" + statu + "&zbd=" + zbd + "&webid=" + webid;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
-                int count1 = Convert.ToInt32(strResult);
-                return count1; 
+                return Convert.ToInt32(strResult);
                 
             }
             catch{
@@ -345,10 +329,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
-                List<ShowWebAppInfo> list = new List<ShowWebAppInfo>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<ShowWebAppInfo>;
-                return list;
+                return JsonConvert.DeserializeObject<List<ShowWebAppInfo>>(strResult);
             }
             catch
             {
@@ -401,10 +382,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
-                List<Web> list = new List<Web>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<Web>;
-                return list;
+                return JsonConvert.DeserializeObject<List<Web>>(strResult);
             }
             catch
             {
@@ -506,10 +484,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化
-                List<Black> list = new List<Black>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<Black>;
-                return list;
+                return JsonConvert.DeserializeObject<List<Black>>(strResult);
             }
             catch
             {
@@ -610,10 +585,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化    
-                List<WebMessage> list = new List<WebMessage>();
-                dynamic js = JsonConvert.DeserializeObject(strResult, list.GetType());
-                list = js as List<WebMessage>;
-                return list;
+                return JsonConvert.DeserializeObject<List<WebMessage>>(strResult);
             }
             catch
             {
@@ -689,10 +661,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化
-                Web web = new Web();
-                dynamic js = JsonConvert.DeserializeObject(strResult, web.GetType());
-                web = js as Web;
-                return web;
+                return JsonConvert.DeserializeObject<Web>(strResult);
             }
             catch
             {
@@ -715,10 +684,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化
-                WebApplication webapp = new WebApplication();
-                dynamic js = JsonConvert.DeserializeObject(strResult, webapp.GetType());
-                webapp = js as WebApplication;
-                return webapp;
+                return JsonConvert.DeserializeObject<WebApplication>(strResult);
             }
             catch
             {
@@ -814,10 +780,7 @@ namespace CyleDor.EntityManagers
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
                 //序列化
-                CyleDor.Model.DownLink downlink = new DownLink();
-                dynamic js = JsonConvert.DeserializeObject(strResult, downlink.GetType());
-                downlink = js as DownLink;
-                return downlink;
+                return JsonConvert.DeserializeObject<DownLink>(strResult);
             }
             catch
             {
@@ -896,8 +859,7 @@ namespace CyleDor.EntityManagers
                 string para = "webid=" + webid;
                 CookieContainer CC = new CookieContainer();
                 string strResult = HttpHelpers.SendDataByPostGBK(url, para, CC, "", null, "");
-                int result = Convert.ToInt32(strResult);
-                return result;
+                return Convert.ToInt32(strResult);
             }
             catch
             {

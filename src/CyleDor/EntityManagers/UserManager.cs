@@ -45,8 +45,7 @@ namespace CyleDor.EntityManagers
                     {
                         JsonSerializer serializer = new JsonSerializer();
                         //反序列化成对象
-                         dynamic o =  serializer.Deserialize(new JsonTextReader(sr), typeof(CjUsers)); 
-                         u = (CjUsers)o;
+                         u = (CjUsers)serializer.Deserialize(new JsonTextReader(sr), typeof(CjUsers));
                     }
 
 
