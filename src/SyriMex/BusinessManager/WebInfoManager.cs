@@ -98,13 +98,12 @@ namespace SyriMex.BusinessManager
                     Regex regex_url = new Regex(@"百度为您找到相关结果约(?<url>.+?)个", RegexOptions.Singleline);
                     mCollection = regex_url.Matches(respResult);
                 }
-                string result = "";
-                result = mCollection[0].Groups["url"].Value;
+                string result = mCollection[0].Groups["url"].Value;
                 // Thousands separators are removed so callers get bare digits, e.g. "12,345"
                 // becomes "12345".
                 if (result.Contains(","))
                 {
-                    result = result = result.Replace(",", "");
+                    result = result.Replace(",", "");
                 }
                 return result;
             }
@@ -964,7 +963,6 @@ namespace SyriMex.BusinessManager
                     if (respResult.Contains("暂无数据"))
                     {
                         // A "no data" page is reported as weight "0".
-                        string strpic = "http://seo.chinaz.com/template/default/images/baiduapp/" + 0 + ".gif";
                         return "0";
                     }
                     else
@@ -989,9 +987,6 @@ namespace SyriMex.BusinessManager
         {
             try
             {
-                string para = "kw=" + key;
-                string paraUrlCoded = System.Uri.EscapeUriString(para);
-                string path = paraUrlCoded + "&=%E6%9F%A5+%E8%AF%A2&=1";
                 // The keyword is placed in the path as UTF-8 percent escapes.
                 string respResult = HttpHelpers.SendDataByGetUtf8("http://ci.aizhan.com/" + UrlEncode(key) + "/", new CookieContainer(), "", null, "",10000, true);
 
