@@ -39,7 +39,7 @@ public class Users
         set { userName = value; }
     }
     /// <summary>
-    /// 是否在线0在线,1不在线
+    /// 是否在线1在线,0不在线
     /// </summary>
     public int IsOnline
     {

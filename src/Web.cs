@@ -17,8 +17,8 @@ public class Web
     private int webSucesNum;
     private string userName;
     /// <summary>
-    /// Despite the IsNo name this is a long, described as the Baidu index count, and it sits
-    /// alongside BdSl. Check which one a caller reads before changing either.
+    /// A long, but it holds whether Baidu has indexed the site, as WebInfoManager.GetBaiduSLIsNo
+    /// returns it: 0 not indexed, 1 indexed with a snapshot, 2 indexed without one. The count is BdSl.
     /// </summary>
     private long bdslIsNo;
     private int aizBr;
@@ -125,7 +125,7 @@ public class Web
         set { userName = value; }
     }
     /// <summary>
-    /// 百度收录数
+    /// 百度是否收录
     /// </summary>
     public long BdslIsNo
     {
