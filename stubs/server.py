@@ -18,10 +18,7 @@ from xml.sax.saxutils import escape
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 sys.path.insert(0, HERE)
-try:
-    import web
-except ImportError:
-    web = None
+import web
 
 with open(os.path.join(HERE, 'data.json'), encoding='utf-8') as f:
     seed = json.load(f)
@@ -450,10 +447,8 @@ class Proxy(BaseHTTPRequestHandler):
                 status, ctype, out = 200, 'text/xml; charset=utf-8', login(body)
             elif '/cyledorapi.asmx/' in path:
                 status, ctype, out = platform(path.rsplit('/', 1)[1], body)
-            elif web:
-                status, ctype, out = web.handle(self.command, self.path, self.headers, body)
             else:
-                status, ctype, out = 502, 'text/plain', b'no stand-in web'
+                status, ctype, out = web.handle(self.command, self.path, self.headers, body)
         except Exception:
             traceback.print_exc()
             status, ctype, out = 500, 'text/plain; charset=utf-8', traceback.format_exc().encode()
