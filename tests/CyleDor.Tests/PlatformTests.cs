@@ -81,6 +81,16 @@ namespace CyleDor.Tests
             Assert.Equal("bob123", u.PassWord);
             Assert.Equal("密码错误", UserManager.LoginResult("bob", "wrong", ref u));
             Assert.Equal("用户不存在", UserManager.LoginResult("nobody", "x", ref u));
+            Assert.True(EntityManager.UpUserInfo("bob", "ab+12&x", "10002"));
+            try
+            {
+                Assert.Equal("1", UserManager.LoginResult("bob", "ab+12&x", ref u));
+                Assert.True(EntityManager.IsNoHaveAnd(new Users { UserName = "bob" }, u.PassWord));
+            }
+            finally
+            {
+                EntityManager.UpUserInfo("bob", "bob123", "10002");
+            }
         }
 
         [Fact]

@@ -38,7 +38,7 @@ namespace CyleDor.EntityManagers
                     return "连接超时 请重试";
                 }
                 MatchCollection mc = reg.Matches(html);
-                html = mc[0].Groups["info"].Value;
+                html = WebUtility.HtmlDecode(mc[0].Groups["info"].Value);
                 if (html.Contains("UserName"))
                 {
                     using (StringReader sr = new StringReader(html))
